@@ -62,6 +62,16 @@ namespace FMIT
         private delegate void RefreshViewerDelegate();
 
         /// <summary>
+        /// Delegate that specifies a routine that adds a loading step to the progress bar.
+        /// </summary>
+        private delegate void SetProgressValueDelegate(int val);
+
+        /// <summary>
+        /// Delegate that specifies a routine that shows a loaded page in the viewer.
+        /// </summary>
+        private delegate void AssignImageDelegate(ImImage image);
+
+        /// <summary>
         /// Target of RefreshViewerDelegate; RemoveExistingImages runs it through Invoke so the
         /// repaint happens on the UI thread even when the removal runs on the loading thread.
         /// </summary>
