@@ -4,6 +4,7 @@
 namespace FMIT.ImageBlocks
 {
     using System.Drawing;
+    using System.Drawing.Drawing2D;
 
     /// <summary>
     /// Five short lines saying what the excerpt is and that the full map prevails.
@@ -49,19 +50,24 @@ namespace FMIT.ImageBlocks
         }
 
         /// <summary>
-        /// Draws the lines top-down in black into the box, each in a fifth of its height and
-        /// clipped to it.
+        /// Draws the lines top-down in black into the box, each in a fifth of its height. The text
+        /// is filled as outlines, not clipped: under Mono, text drawn as text or clipped lands in
+        /// the wrong place, or nowhere, on a printed page.
         /// </summary>
         public void Draw(Graphics g, int x, int y, int width, int height)
         {
             using (Font font = new Font(FontFamily.GenericSansSerif, _points, GraphicsUnit.Point))
-            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+            using (GraphicsPath path = new GraphicsPath())
             {
+                // The font's line height in the page units of g over its height in points gives
+                // the size of a point in those units.
+                float emSize = _points * font.GetHeight(g) / font.GetHeight(72F);
                 float lineHeight = height / (float)_lines.Length;
                 for (int i = 0; i < _lines.Length; i++)
                 {
-                    g.DrawString(_lines[i], font, Brushes.Black, new RectangleF(x, y + i * lineHeight, width, lineHeight), format);
+                    path.AddString(_lines[i], font.FontFamily, (int)font.Style, emSize, new PointF(x, y + i * lineHeight), StringFormat.GenericDefault);
                 }
+                g.FillPath(Brushes.Black, path);
             }
         }
     }

@@ -392,6 +392,9 @@ namespace FMIT
             // Print uses.
             if (printDialog1.ShowDialog() == DialogResult.OK)
             {
+                // Mono sizes the printed page from DefaultPageSettings alone, so the chosen
+                // paper and landscape are put there too.
+                printDocument1_QueryPageSettings(this, new QueryPageSettingsEventArgs(printDocument1.DefaultPageSettings));
                 // Print raises QueryPageSettings and then PrintPage; PrintPage never sets
                 // HasMorePages, so exactly one page is produced.
                 printDocument1.Print();

@@ -59,6 +59,11 @@ namespace DTI.ImageMan
         private int _bitDepth;
 
         /// <summary>
+        /// Size of the bitmap, kept so that it can be read while another thread disposes it.
+        /// </summary>
+        private Size _size;
+
+        /// <summary>
         /// Wraps a decoded bitmap, which the image then owns; bitDepth is the bits per pixel of
         /// the source file.
         /// </summary>
@@ -66,6 +71,7 @@ namespace DTI.ImageMan
         {
             _bitmap = bitmap;
             _bitDepth = bitDepth;
+            _size = bitmap.Size;
             Resolution = new Resolution(96, 96);
         }
 
@@ -88,7 +94,7 @@ namespace DTI.ImageMan
         /// </summary>
         public int Width
         {
-            get { return _bitmap.Width; }
+            get { return _size.Width; }
         }
 
         /// <summary>
@@ -96,7 +102,7 @@ namespace DTI.ImageMan
         /// </summary>
         public int Height
         {
-            get { return _bitmap.Height; }
+            get { return _size.Height; }
         }
 
         /// <summary>
@@ -121,11 +127,26 @@ namespace DTI.ImageMan
         public Resolution Resolution { get; set; }
 
         /// <summary>
-        /// The bitmap held, for the viewer and the commands to draw from.
+        /// The bitmap held, for the commands to draw from.
         /// </summary>
         internal Bitmap Bitmap
         {
             get { return _bitmap; }
+        }
+
+        /// <summary>
+        /// Draws the bitmap into a rectangle unless it has been disposed. A loading thread may
+        /// dispose an image while the viewer paints it, so both hold the image's lock.
+        /// </summary>
+        internal void Draw(Graphics g, RectangleF r)
+        {
+            lock (this)
+            {
+                if (_bitmap != null)
+                {
+                    g.DrawImage(_bitmap, r);
+                }
+            }
         }
 
         /// <summary>
@@ -159,7 +180,14 @@ namespace DTI.ImageMan
         /// </summary>
         public void Dispose()
         {
-            _bitmap.Dispose();
+            lock (this)
+            {
+                if (_bitmap != null)
+                {
+                    _bitmap.Dispose();
+                    _bitmap = null;
+                }
+            }
         }
     }
 }

@@ -46,18 +46,32 @@ namespace DTI.ImageMan.Winforms
     /// </summary>
     public class Selection
     {
+        private Viewer _viewer;
+
+        private Rectangle _bounds;
+
         /// <summary>
-        /// Creates a visible, empty selection.
+        /// Creates a visible, empty selection of a viewer.
         /// </summary>
-        public Selection()
+        internal Selection(Viewer viewer)
         {
+            _viewer = viewer;
             Visible = true;
         }
 
         /// <summary>
-        /// The selected area in image pixels.
+        /// The selected area in image pixels. A change repaints the old and the new area.
         /// </summary>
-        public Rectangle Bounds { get; set; }
+        public Rectangle Bounds
+        {
+            get { return _bounds; }
+            set
+            {
+                _viewer.InvalidateImageArea(_bounds);
+                _bounds = value;
+                _viewer.InvalidateImageArea(_bounds);
+            }
+        }
 
         /// <summary>
         /// Whether the viewer outlines the area.
@@ -73,7 +87,7 @@ namespace DTI.ImageMan.Winforms
     {
         private ImageCollection _images = new ImageCollection();
 
-        private Selection _selection = new Selection();
+        private Selection _selection;
 
         private HScrollBar _hScroll = new HScrollBar();
 
@@ -114,6 +128,7 @@ namespace DTI.ImageMan.Winforms
             Controls.Add(_hScroll);
             Controls.Add(_vScroll);
             _images.Changed += new EventHandler(OnImagesChanged);
+            _selection = new Selection(this);
         }
 
         public bool AdjustVerticalResolution { get; set; }
@@ -232,7 +247,19 @@ namespace DTI.ImageMan.Winforms
             float ratio = Math.Min(r.Width / (float)image.Width, r.Height / (float)image.Height);
             float width = image.Width * ratio;
             float height = image.Height * ratio;
-            g.DrawImage(image.Bitmap, new RectangleF(r.X + (r.Width - width) / 2, r.Y + (r.Height - height) / 2, width, height));
+            image.Draw(g, new RectangleF(r.X + (r.Width - width) / 2, r.Y + (r.Height - height) / 2, width, height));
+        }
+
+        /// <summary>
+        /// Repaints the control area of a rectangle in image pixels, with a margin of 10 pixels
+        /// for outlines and corner marks drawn around it.
+        /// </summary>
+        internal void InvalidateImageArea(Rectangle r)
+        {
+            float zoom = _zoomLevel / 100F;
+            Rectangle area = Rectangle.Round(new RectangleF(r.X * zoom - _scrollableOrigin.X, r.Y * zoom - _scrollableOrigin.Y, r.Width * zoom, r.Height * zoom));
+            area.Inflate(10, 10);
+            Invalidate(area);
         }
 
         /// <summary>
@@ -387,13 +414,17 @@ namespace DTI.ImageMan.Winforms
             if (image != null)
             {
                 e.Graphics.InterpolationMode = AntialiasDisplay ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
-                e.Graphics.DrawImage(image.Bitmap, new RectangleF(-_scrollableOrigin.X, -_scrollableOrigin.Y, image.Width * zoom, image.Height * zoom));
+                image.Draw(e.Graphics, new RectangleF(-_scrollableOrigin.X, -_scrollableOrigin.Y, image.Width * zoom, image.Height * zoom));
             }
             base.OnPaint(e);
             if (image != null && _selection.Visible && !_selection.Bounds.IsEmpty)
             {
                 Rectangle r = _selection.Bounds;
                 e.Graphics.DrawRectangle(Pens.Black, r.X * zoom - _scrollableOrigin.X, r.Y * zoom - _scrollableOrigin.Y, r.Width * zoom, r.Height * zoom);
+            }
+            if (_hScroll.Visible && _vScroll.Visible)
+            {
+                e.Graphics.FillRectangle(SystemBrushes.Control, _vScroll.Left, _hScroll.Top, _vScroll.Width, _hScroll.Height);
             }
             if (_dragging)
             {
