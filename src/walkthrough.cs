@@ -10,7 +10,7 @@ namespace FMIT
     /// </summary>
     public class walkthrough : Form
     {
-        private TextBox txtSteps;
+        private Label lblSteps;
 
         /// <summary>
         /// Builds the window.
@@ -21,22 +21,21 @@ namespace FMIT
         }
 
         /// <summary>
-        /// Lays out the read-only text box of steps over the whole window.
+        /// Lays out the steps as a label over the whole window.
         /// </summary>
         private void InitializeComponent()
         {
-            this.txtSteps = new System.Windows.Forms.TextBox();
+            this.lblSteps = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // txtSteps
+            // lblSteps
             // 
-            this.txtSteps.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.txtSteps.Multiline = true;
-            this.txtSteps.Name = "txtSteps";
-            this.txtSteps.ReadOnly = true;
-            this.txtSteps.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtSteps.TabIndex = 0;
-            this.txtSteps.Lines = new string[] {
+            this.lblSteps.BackColor = System.Drawing.SystemColors.Window;
+            this.lblSteps.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lblSteps.Name = "lblSteps";
+            this.lblSteps.Padding = new System.Windows.Forms.Padding(8);
+            this.lblSteps.TabIndex = 0;
+            this.lblSteps.Text = string.Join(System.Environment.NewLine, new string[] {
             "Making an excerpt page",
             "",
             "1. Open a file: File > Open (Ctrl+O) or the Open button. Choose a flood map image: a TIFF of one page or many, or a PNG.",
@@ -47,16 +46,15 @@ namespace FMIT
             "6. Place the north arrow: Select > Select North Arrow, then drag its box over the map's north arrow.",
             "7. On a map page of a multi-page file, drag the scale and effective date boxes over theirs too.",
             "8. To look closer, use View > Zoom In, Zoom Out, Zoom To Region and Full View, or the mouse wheel.",
-            "9. Print: File > Print (Ctrl+P) shows the blocks. Choose Print for one landscape page on a printer, or Print To PDF to write a one-page PDF file."};
+            "9. Print: File > Print (Ctrl+P) shows the blocks. Choose Print for one landscape page on a printer, or Print To PDF to write a one-page PDF file."});
             // 
             // walkthrough
             // 
             this.ClientSize = new System.Drawing.Size(520, 300);
-            this.Controls.Add(this.txtSteps);
+            this.Controls.Add(this.lblSteps);
             this.Name = "walkthrough";
             this.Text = "Tutorial";
             this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }

@@ -131,6 +131,9 @@ namespace DTI.ImageMan.Winforms
             _selection = new Selection(this);
         }
 
+        /// <summary>
+        /// Kept for the callers; the viewer draws every image at its pixel size times the zoom.
+        /// </summary>
         public bool AdjustVerticalResolution { get; set; }
 
         /// <summary>
@@ -138,6 +141,9 @@ namespace DTI.ImageMan.Winforms
         /// </summary>
         public bool AntialiasDisplay { get; set; }
 
+        /// <summary>
+        /// Kept for the callers; images are added by the caller, on any thread.
+        /// </summary>
         public bool AsyncLoad { get; set; }
 
         /// <summary>
@@ -145,6 +151,9 @@ namespace DTI.ImageMan.Winforms
         /// </summary>
         public bool AutoCenter { get; set; }
 
+        /// <summary>
+        /// Kept for the callers; the viewer repaints after every change.
+        /// </summary>
         public bool AutoRefresh { get; set; }
 
         /// <summary>
@@ -167,8 +176,14 @@ namespace DTI.ImageMan.Winforms
         /// </summary>
         public MouseFunctions LeftButtonBehavior { get; set; }
 
+        /// <summary>
+        /// What a right press does; the viewer leaves it to the event handlers.
+        /// </summary>
         public MouseFunctions RightButtonBehavior { get; set; }
 
+        /// <summary>
+        /// What the wheel does; both behaviours zoom about the pointer.
+        /// </summary>
         public MouseWheelBehaviors MouseWheelBehavior { get; set; }
 
         /// <summary>
@@ -176,10 +191,19 @@ namespace DTI.ImageMan.Winforms
         /// </summary>
         public int MouseZoomPercentage { get; set; }
 
+        /// <summary>
+        /// Progress callback of long operations; the viewer runs none.
+        /// </summary>
         public ProcessEventHandler ProcessCallback { get; set; }
 
+        /// <summary>
+        /// Kept for the callers; mouse events reach handlers in control pixels.
+        /// </summary>
         public bool ScaleMouseEventCoordinates { get; set; }
 
+        /// <summary>
+        /// Kept for the callers; the wheel zooms.
+        /// </summary>
         public bool ScrollOnMouseWheel { get; set; }
 
         /// <summary>
@@ -355,6 +379,9 @@ namespace DTI.ImageMan.Winforms
             return Math.Max(0, Math.Min(origin, content - view));
         }
 
+        /// <summary>
+        /// Shows a scroll bar when the content is larger than the view, over the whole content.
+        /// </summary>
         private static void SetScrollBar(ScrollBar bar, int content, int view, int origin)
         {
             bar.Visible = content > view;
@@ -368,6 +395,9 @@ namespace DTI.ImageMan.Winforms
             }
         }
 
+        /// <summary>
+        /// Pans the image with a scroll bar.
+        /// </summary>
         private void OnScrollBarScroll(object sender, ScrollEventArgs e)
         {
             if (sender == _hScroll)
@@ -397,6 +427,9 @@ namespace DTI.ImageMan.Winforms
             }
         }
 
+        /// <summary>
+        /// Fits or re-places the image for the new size.
+        /// </summary>
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
@@ -462,6 +495,9 @@ namespace DTI.ImageMan.Winforms
             base.OnMouseDown(e);
         }
 
+        /// <summary>
+        /// Stretches a zoom window being dragged.
+        /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
             if (_dragging)
