@@ -14,6 +14,7 @@ install() {
         DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb fonts-dejavu-core cups printer-driver-cups-pdf >/dev/null
     fi
     pgrep -x cupsd >/dev/null || cupsd
+    for _ in $(seq 40); do lpstat -r >/dev/null 2>&1 && break; sleep 0.25; done
     lpstat -p PDF >/dev/null 2>&1 || { lpadmin -p PDF -v cups-pdf:/ -E -m lsb/usr/cups-pdf/CUPS-PDF_opt.ppd && lpadmin -d PDF; }
 }
 
