@@ -1763,10 +1763,13 @@ namespace FMIT
 
         /// <summary>
         /// Closing the main form ends the whole application, including any other open forms.
+        /// When Application.Exit is what closes it, it is not called again: under Mono that
+        /// call closes the form once more, without end.
         /// </summary>
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Application.Exit();
+            if (e.CloseReason != CloseReason.ApplicationExitCall)
+                Application.Exit();
         }
 
         private void walkthroughToolStripMenuItem_Click(object sender, EventArgs e)
