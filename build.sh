@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the map excerpt tool and its stand-ins, then runs the tests or the program.
 #   bash build.sh test    installs what is needed, builds everything and runs the tests under Xvfb
-#   bash build.sh start   builds and starts the program (under Xvfb where no display is set)
+#   bash build.sh start   installs what is needed, builds and starts the program (under Xvfb where
+#                         no display is set)
 set -euo pipefail
 cd "$(dirname "$0")"
 
@@ -30,6 +31,7 @@ case "${1:-}" in
         xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/FMIT.Tests/bin/Release/net48/FMIT.Tests.dll
         ;;
     start)
+        install
         build
         cd src/bin/Release/net48
         if [ -n "${DISPLAY:-}" ]; then mono F-MIT.exe; else xvfb-run -a -s "-screen 0 1280x1024x24" mono F-MIT.exe; fi
