@@ -9,10 +9,10 @@ cd "$(dirname "$0")"
 # Mono runs the program; Xvfb gives it a display; DejaVu is the PDF font; CUPS with a CUPS-PDF
 # queue named PDF stands in for a printer, its pages landing in ~/PDF.
 install() {
-    if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v cupsd >/dev/null \
+    if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v xauth >/dev/null || ! command -v cupsd >/dev/null \
         || [ ! -e /usr/lib/cups/backend/cups-pdf ] || [ ! -e /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ]; then
         apt-get update -qq
-        DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb fonts-dejavu-core cups printer-driver-cups-pdf >/dev/null
+        DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb xauth fonts-dejavu-core cups printer-driver-cups-pdf >/dev/null
     fi
     pgrep -x cupsd >/dev/null || cupsd
     for _ in $(seq 40); do lpstat -r >/dev/null 2>&1 && break; sleep 0.25; done
