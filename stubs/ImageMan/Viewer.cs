@@ -280,10 +280,26 @@ namespace DTI.ImageMan.Winforms
         /// </summary>
         internal void InvalidateImageArea(Rectangle r)
         {
-            float zoom = _zoomLevel / 100F;
-            Rectangle area = Rectangle.Round(new RectangleF(r.X * zoom - _scrollableOrigin.X, r.Y * zoom - _scrollableOrigin.Y, r.Width * zoom, r.Height * zoom));
+            Rectangle area = Rectangle.Round(ToControl(r));
             area.Inflate(10, 10);
             Invalidate(area);
+        }
+
+        /// <summary>
+        /// A rectangle in image pixels in control pixels, by the painting rule.
+        /// </summary>
+        private RectangleF ToControl(RectangleF r)
+        {
+            float zoom = _zoomLevel / 100F;
+            return new RectangleF(r.X * zoom - _scrollableOrigin.X, r.Y * zoom - _scrollableOrigin.Y, r.Width * zoom, r.Height * zoom);
+        }
+
+        /// <summary>
+        /// Size of the zoomed image in control pixels.
+        /// </summary>
+        private Size GetContentSize(ImImage image)
+        {
+            return new Size((int)(image.Width * _zoomLevel / 100F), (int)(image.Height * _zoomLevel / 100F));
         }
 
         /// <summary>
@@ -329,7 +345,7 @@ namespace DTI.ImageMan.Winforms
             {
                 return client;
             }
-            Size content = new Size((int)(image.Width * _zoomLevel / 100F), (int)(image.Height * _zoomLevel / 100F));
+            Size content = GetContentSize(image);
             bool horizontal = content.Width > client.Width;
             bool vertical = content.Height > client.Height;
             horizontal = horizontal || (vertical && content.Width > client.Width - SystemInformation.VerticalScrollBarWidth);
@@ -355,7 +371,7 @@ namespace DTI.ImageMan.Winforms
             {
                 _zoomLevel = 100F * Math.Min(ClientSize.Width / (float)image.Width, ClientSize.Height / (float)image.Height);
             }
-            Size content = new Size((int)(image.Width * _zoomLevel / 100F), (int)(image.Height * _zoomLevel / 100F));
+            Size content = GetContentSize(image);
             Size view = GetViewSize();
             ScrollableRegion = content;
             _scrollableOrigin = new Point(GetOrigin(_scrollableOrigin.X, content.Width, view.Width), GetOrigin(_scrollableOrigin.Y, content.Height, view.Height));
@@ -443,17 +459,16 @@ namespace DTI.ImageMan.Winforms
         protected override void OnPaint(PaintEventArgs e)
         {
             ImImage image = _images.CurrentImage;
-            float zoom = _zoomLevel / 100F;
             if (image != null)
             {
                 e.Graphics.InterpolationMode = AntialiasDisplay ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
-                image.Draw(e.Graphics, new RectangleF(-_scrollableOrigin.X, -_scrollableOrigin.Y, image.Width * zoom, image.Height * zoom));
+                image.Draw(e.Graphics, ToControl(new RectangleF(0, 0, image.Width, image.Height)));
             }
             base.OnPaint(e);
             if (image != null && _selection.Visible && !_selection.Bounds.IsEmpty)
             {
-                Rectangle r = _selection.Bounds;
-                e.Graphics.DrawRectangle(Pens.Black, r.X * zoom - _scrollableOrigin.X, r.Y * zoom - _scrollableOrigin.Y, r.Width * zoom, r.Height * zoom);
+                RectangleF r = ToControl(_selection.Bounds);
+                e.Graphics.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
             }
             if (_hScroll.Visible && _vScroll.Visible)
             {
