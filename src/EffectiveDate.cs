@@ -15,7 +15,7 @@ namespace FMIT
         /// depth, in the enum's order.
         /// </summary>
         public EffectiveDate(int x, int y, int width, int height)
-            : base(new SizeF[] { new SizeF(2F, 0.5F), new SizeF(2F, 0.5F), new SizeF(2F, 0.5F) })
+            : base(new SizeF[] { new SizeF(2F, 0.5F), new SizeF(2F, 0.5F), new SizeF(0.75F, 0.5F) })
         {
             Bounds = new Rectangle(x, y, width, height);
         }

@@ -15,7 +15,7 @@ namespace FMIT
         /// depth, in the enum's order.
         /// </summary>
         public Scale(int x, int y, int width, int height)
-            : base(new SizeF[] { new SizeF(2F, 1F), new SizeF(3F, 1F), new SizeF(2F, 1F) })
+            : base(new SizeF[] { new SizeF(2F, 1F), new SizeF(3F, 1F), new SizeF(1F, 1F) })
         {
             Bounds = new Rectangle(x, y, width, height);
         }

@@ -15,7 +15,7 @@ namespace FMIT
         /// depth, in the enum's order.
         /// </summary>
         public TitleBlock(int x, int y, int width, int height)
-            : base(new SizeF[] { new SizeF(2F, 4F), new SizeF(2.5F, 5F), new SizeF(5F, 1F) })
+            : base(new SizeF[] { new SizeF(2F, 4F), new SizeF(2.5F, 5F), new SizeF(1.5F, 1F) })
         {
             Bounds = new Rectangle(x, y, width, height);
         }

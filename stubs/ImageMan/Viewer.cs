@@ -1,7 +1,8 @@
 /*
  * Stand-in for the commercial DTI.ImageMan imaging library: the image viewer control. It paints
  * image pixel (x, y) at (x * z - ScrollableOrigin.X, y * z - ScrollableOrigin.Y), z = ZoomLevel /
- * 100, then raises Paint, so a handler can draw over the image in the same coordinates.
+ * 100, then raises Paint, so a handler can draw over the image in the same coordinates. With no
+ * image shown it raises no Paint, since there is nothing to draw over.
  */
 namespace DTI.ImageMan.Winforms
 {
@@ -463,8 +464,8 @@ namespace DTI.ImageMan.Winforms
             {
                 e.Graphics.InterpolationMode = AntialiasDisplay ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
                 image.Draw(e.Graphics, ToControl(new RectangleF(0, 0, image.Width, image.Height)));
+                base.OnPaint(e);
             }
-            base.OnPaint(e);
             if (image != null && _selection.Visible && !_selection.Bounds.IsEmpty)
             {
                 RectangleF r = ToControl(_selection.Bounds);

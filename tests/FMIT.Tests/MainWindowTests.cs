@@ -79,8 +79,8 @@ namespace FMIT.Tests
                 Assert.Equal(1400, Assert.Single(app.Form.viewer1.Images).Width);
                 Assert.All(ToolsEnabled(app, _pageTools), Assert.True);
                 // Scale and effective date are placed only on map pages.
-                Assert.Equal(new Rectangle(600, 625, 200, 100), app.Get<ImageBlock>("_scale").Bounds);
-                Assert.Equal(new Rectangle(50, 675, 200, 50), app.Get<ImageBlock>("_effectivedate").Bounds);
+                Assert.Equal(new Rectangle(650, 625, 100, 100), app.Get<ImageBlock>("_scale").Bounds);
+                Assert.Equal(new Rectangle(50, 675, 75, 50), app.Get<ImageBlock>("_effectivedate").Bounds);
             }
         }
 
@@ -112,6 +112,14 @@ namespace FMIT.Tests
                 app.Click("closeToolStripMenuItem_Click");
 
                 Assert.Empty(app.Form.viewer1.Images);
+                // What the screen shows: no block outlines stay on the empty viewer.
+                Application.DoEvents();
+                using (Bitmap shown = new Bitmap(app.Form.viewer1.Width, app.Form.viewer1.Height))
+                using (Graphics g = Graphics.FromImage(shown))
+                {
+                    g.CopyFromScreen(app.Form.viewer1.PointToScreen(Point.Empty), Point.Empty, shown.Size);
+                    Assert.Equal(shown.GetPixel(1, 1), shown.GetPixel(shown.Width / 2, shown.Height / 2));
+                }
                 Assert.All(ToolsEnabled(app), Assert.False);
                 Assert.Equal("", app.Get<ToolStripStatusLabel>("StatusFname").Text);
                 Assert.Null(app.Get<string>("CurrentFile"));

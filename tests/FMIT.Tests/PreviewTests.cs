@@ -89,8 +89,8 @@ namespace FMIT.Tests
 
                 using (PreviewFirmetteDialog dialog = OpenPreview(app))
                 {
-                    Assert.Equal(new[] { new Size(750, 750), new Size(200, 150), new Size(900, 100) }, Sizes(dialog.FirmetteView, dialog.NorthArrowView, dialog.TitleBlockView));
-                    Assert.Equal(Argb(Color.Lime, Color.Blue, Color.Yellow, Color.White), Pixels(dialog.TitleBlockView.Images[0].GetBitmapImage(), 100, 50, 450, 50, 800, 50, 800, 10));
+                    Assert.Equal(new[] { new Size(750, 750), new Size(200, 150), new Size(325, 100) }, Sizes(dialog.FirmetteView, dialog.NorthArrowView, dialog.TitleBlockView));
+                    Assert.Equal(Argb(Color.Lime, Color.Blue, Color.Yellow, Color.White), Pixels(dialog.TitleBlockView.Images[0].GetBitmapImage(), 50, 50, 175, 50, 290, 50, 290, 10));
                 }
             }
         }
@@ -156,22 +156,22 @@ namespace FMIT.Tests
         /// <summary>
         /// OnCreatePDF's four layouts at 100 dpi: a 7.5 x 7.5 in (letter) or 13.5 x 10 in (ledger)
         /// map, a 2 x 1.5 in north arrow, and a 2.5 x 5 in title block on a one-page file or the
-        /// 9 x 1 in merged strip on a map page. The title block drawn in points: ledger pins it to
-        /// the arrow's width (144); one page keeps its ratio (193 wide); many pages keep its own
-        /// height (72 - 5) and, off ledger, its own width (648 - 5). Everything drawn lies on the
-        /// page, but for that strip drawn at its own width, which OnCreatePDF lets run past the
-        /// page's edge.
+        /// 3.25 x 1 in merged strip on a map page. The title block drawn in points: ledger pins it
+        /// to the arrow's width (144); one page keeps its ratio (193 wide); many pages keep its own
+        /// height (72 - 5) and, off ledger, its own width (234 - 5). Every image lies on the page,
+        /// the strip too; off ledger, a map page's frames take the strip's width fitted to the
+        /// map's height and run past the page's edge.
         /// </summary>
         [Theory]
         [InlineData(PaperSize.EightAndAHalfByEleven, 1, 193, 391)]
         [InlineData(PaperSize.ElevenBySeventeen, 1, 144, 571)]
-        [InlineData(PaperSize.EightAndAHalfByEleven, 3, 643, 67)]
+        [InlineData(PaperSize.EightAndAHalfByEleven, 3, 229, 67)]
         [InlineData(PaperSize.ElevenBySeventeen, 3, 144, 67)]
         public void PdfLayoutPlacesBlocksForPaperAndPageCount(PaperSize paper, int pages, int titleWidth, int titleHeight)
         {
             bool ledger = paper == PaperSize.ElevenBySeventeen;
             SizeF map = ledger ? new SizeF(13.5f, 10) : new SizeF(7.5f, 7.5f);
-            SizeF title = pages > 1 ? new SizeF(9, 1) : new SizeF(2.5f, 5);
+            SizeF title = pages > 1 ? new SizeF(3.25f, 1) : new SizeF(2.5f, 5);
             Dictionary<string, SizeF> sizes = new Dictionary<string, SizeF> { { "firmettearea", map }, { "northarrow", new SizeF(2, 1.5f) }, { "titleblock", title } };
             Size paperPixels = ledger ? new Size(1700, 1100) : new Size(1100, 850);
             using (TempFiles files = new TempFiles())
@@ -190,7 +190,7 @@ namespace FMIT.Tests
                 Assert.InRange(pdf.ImagesDrawn[2].Width, titleWidth - 2, titleWidth + 2);
                 Assert.InRange(pdf.ImagesDrawn[2].Height, titleHeight - 2, titleHeight + 2);
                 RectangleF page = new RectangleF(PointF.Empty, pdf.MediaBox);
-                foreach (RectangleF r in (ledger || pages == 1 ? pdf.ImagesDrawn.Concat(pdf.Frames) : pdf.ImagesDrawn.Take(2)))
+                foreach (RectangleF r in (ledger || pages == 1 ? pdf.ImagesDrawn.Concat(pdf.Frames) : pdf.ImagesDrawn))
                 {
                     Assert.True(page.Contains(r), r + " runs off the " + page.Size + " page");
                 }

@@ -58,9 +58,9 @@ namespace FMIT.Tests
         {
             Assert.Equal("7.5x7.5 10.5x7.5 13.5x10", Table(NewBlock("FirmetteArea")));
             Assert.Equal("1.5x1.5 2x1.5 2x1.5", Table(NewBlock("NorthArrow")));
-            Assert.Equal("2x4 2.5x5 5x1", Table(NewBlock("TitleBlock")));
-            Assert.Equal("2x1 3x1 2x1", Table(NewBlock("Scale")));
-            Assert.Equal("2x0.5 2x0.5 2x0.5", Table(NewBlock("EffectiveDate")));
+            Assert.Equal("2x4 2.5x5 1.5x1", Table(NewBlock("TitleBlock")));
+            Assert.Equal("2x1 3x1 1x1", Table(NewBlock("Scale")));
+            Assert.Equal("2x0.5 2x0.5 0.75x0.5", Table(NewBlock("EffectiveDate")));
 
             ImageBlock map = NewBlock("FirmetteArea");
             Assert.Equal(new Size(1296, 960), map.GetPixelDimensions());
@@ -76,7 +76,7 @@ namespace FMIT.Tests
         [InlineData("TitleBlock", ColorDepth.Color, -150, 9900, 6050, 750, 1000)]
         [InlineData("NorthArrow", ColorDepth.BlackandWhite, 975, 10200, 5925, 450, 300)]
         [InlineData("Scale", ColorDepth.Color, 975, 4950, 6025, 900, 200)]
-        [InlineData("EffectiveDate", ColorDepth.FlatMap, 975, 150, 6125, 600, 100)]
+        [InlineData("EffectiveDate", ColorDepth.FlatMap, 975, 150, 6125, 225, 100)]
         public void DefaultBoundsPutBlockAtItsPlace(string name, ColorDepth depth, int offset, int x, int y, int width, int height)
         {
             ImageBlock block = NewBlock(name);

@@ -187,14 +187,14 @@ namespace FMIT.Tests
         public static readonly TiffPage MapPage = new TiffPage(1400, 1200, true, 100, 100, (x, y) => In(x, y, 325, 225, 750, 750) ? Color.Red : Color.White);
 
         /// <summary>
-        /// Three pages: a bilevel overview, a map page on which the FlatMap scale (600, 625, 200,
-        /// 100) is lime, the title block (850, 1050, 500, 100) blue and the effective date (50,
-        /// 675, 200, 50) yellow, and a small bilevel page.
+        /// Three pages: a bilevel overview, a map page on which the FlatMap scale (650, 625, 100,
+        /// 100) is lime, the title block (1200, 1050, 150, 100) blue and the effective date (50,
+        /// 675, 75, 50) yellow, and a small bilevel page.
         /// </summary>
         public static readonly TiffPage[] MultiPage =
         {
             new TiffPage(600, 400, false, 100, 100, (x, y) => Color.White),
-            new TiffPage(1400, 1200, true, 100, 100, (x, y) => In(x, y, 600, 625, 200, 100) ? Color.Lime : In(x, y, 850, 1050, 500, 100) ? Color.Blue : In(x, y, 50, 675, 200, 50) ? Color.Yellow : Color.White),
+            new TiffPage(1400, 1200, true, 100, 100, (x, y) => In(x, y, 650, 625, 100, 100) ? Color.Lime : In(x, y, 1200, 1050, 150, 100) ? Color.Blue : In(x, y, 50, 675, 75, 50) ? Color.Yellow : Color.White),
             new TiffPage(300, 200, false, 100, 100, (x, y) => Color.White),
         };
 

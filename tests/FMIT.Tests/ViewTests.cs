@@ -218,7 +218,7 @@ namespace FMIT.Tests
         [InlineData(1, 13000, false, ColorDepth.BlackandWhite, 2, 4)]
         [InlineData(1, 13001, false, ColorDepth.Color, 2.5, 5)]
         [InlineData(1, 300, true, ColorDepth.Color, 2.5, 5)]
-        [InlineData(2, 300, false, ColorDepth.FlatMap, 5, 1)]
+        [InlineData(2, 300, false, ColorDepth.FlatMap, 1.5, 1)]
         public void ColourDepthFollowsBitDepthWidthAndPageCount(int pages, int width, bool rgb, ColorDepth expected, double titleWidth, double titleHeight)
         {
             using (App app = new App())
