@@ -465,11 +465,11 @@ namespace DTI.ImageMan.Winforms
                 e.Graphics.InterpolationMode = AntialiasDisplay ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
                 image.Draw(e.Graphics, ToControl(new RectangleF(0, 0, image.Width, image.Height)));
                 base.OnPaint(e);
-            }
-            if (image != null && _selection.Visible && !_selection.Bounds.IsEmpty)
-            {
-                RectangleF r = ToControl(_selection.Bounds);
-                e.Graphics.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
+                if (_selection.Visible && !_selection.Bounds.IsEmpty)
+                {
+                    RectangleF r = ToControl(_selection.Bounds);
+                    e.Graphics.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
+                }
             }
             if (_hScroll.Visible && _vScroll.Visible)
             {
