@@ -223,6 +223,11 @@ namespace FMIT
         /// </summary>
         private int currentPage;
 
+        /// <summary>
+        /// The cursor AssignCursor loaded last, freed when it loads the next.
+        /// </summary>
+        private System.Windows.Forms.Cursor _loadedCursor;
+
 
         #endregion
 		private bool _imageLoaded = false;
@@ -521,8 +526,10 @@ namespace FMIT
         /// <summary>
         /// Worker thread body started by OpenImageIntoView. It resets to page 0, loads every page
         /// of CurrentFile with progress reporting, keeps the count in tiff_pages and adds only the
-        /// first page to the viewer. The rest of the setup is marshalled to the UI thread through
-        /// Invoke. Any exception is shown in a message box and the cursor is restored.
+        /// first page to the viewer. Clearing and filling the viewer, and the rest of the setup,
+        /// are marshalled to the UI thread through Invoke, so they never run while the viewer
+        /// paints or handles input. Any exception is shown in a message box and the cursor is
+        /// restored.
         /// </summary>
         public void OnLoadImage()
         {
@@ -532,8 +539,9 @@ namespace FMIT
                 currentPage = 0;
                 images = null;
 
-                // Old images are disposed and the viewer cleared before the new file is read.
-                RemoveExistingImages();
+                // Old images are disposed and the viewer cleared, on the UI thread, before the new
+                // file is read.
+                this.Invoke(new MethodInvoker(RemoveExistingImages));
                 //USES AN IMAGE COLLECTION, CAN BE USED LATER ON FOR PAGE NAVIGATION WHEN THERE ARE MULTIPLE PAGES
                 images = Utilities.LoadPagesWithAttributes(CurrentFile, this._processHandler);
 
@@ -541,7 +549,7 @@ namespace FMIT
                 ImImage image = images[0];
                 tiff_pages = images.Count;
 
-                viewer1.Images.Add(image);
+                this.Invoke(new AssignImageDelegate(viewer1.Images.Add), image);
 
                 AssignImageDelegate _assignImage = new AssignImageDelegate(AssignImageToView);
 
@@ -830,12 +838,14 @@ namespace FMIT
         }
 
         /// <summary>
-        /// CheckOnClick already checks the clicked item, so only the other two are unchecked here.
+        /// CheckOnClick toggles the clicked item, so it is checked again here, where a second click
+        /// would uncheck it, and the other two are unchecked.
         /// Dimensions are updated before the clip size and the default bounds, because both read
         /// them.
         /// </summary>
         private void eightAndAHalfByEleven_Click(object sender, EventArgs e)
         {
+            eightAndAHalfByEleven.Checked = true;
             eightAndAHalfByFourteen.Checked = false;
             elevenBySeventeen.Checked = false;
             _currentPaperSize = PaperSize.EightAndAHalfByEleven;
@@ -849,6 +859,7 @@ namespace FMIT
         /// </summary>
         private void eightAndAHalfByFourteen_Click(object sender, EventArgs e)
         {
+            eightAndAHalfByFourteen.Checked = true;
             eightAndAHalfByEleven.Checked = false;
             elevenBySeventeen.Checked = false;
             _currentPaperSize = PaperSize.EightAndAHalfByFourteen;
@@ -862,6 +873,7 @@ namespace FMIT
         /// </summary>
         private void elevenBySeventeen_Click(object sender, EventArgs e)
         {
+            elevenBySeventeen.Checked = true;
             eightAndAHalfByEleven.Checked = false;
             eightAndAHalfByFourteen.Checked = false;
             _currentPaperSize = PaperSize.ElevenBySeventeen;
@@ -1074,12 +1086,14 @@ namespace FMIT
                         }
 
 
-                        if (IsPointInCurrentImageBlock(new Point(e.X, e.Y), _scale.Bounds))
+                        // Scale and effective date are placed and drawn only on pages after the
+                        // first, so only there can they be picked up.
+                        if (currentPage > 0 && IsPointInCurrentImageBlock(new Point(e.X, e.Y), _scale.Bounds))
                         {
                             HandleImageBlockMouseDown(e, _scale, ToolState.ScaleSelected);
                         }
 
-                        if (IsPointInCurrentImageBlock(new Point(e.X, e.Y), _effectivedate.Bounds))
+                        if (currentPage > 0 && IsPointInCurrentImageBlock(new Point(e.X, e.Y), _effectivedate.Bounds))
                         {
                             HandleImageBlockMouseDown(e, _effectivedate, ToolState.EffectiveDateSelected);
                         }
@@ -1258,12 +1272,21 @@ namespace FMIT
 
         /// <summary>
         /// Loads a cursor file embedded in the assembly under a fixed resource prefix and makes it
-        /// the form cursor.
+        /// the form cursor. The cursor it loaded the time before is freed; the shared standard
+        /// cursors set elsewhere are left alone.
         /// </summary>
         private void AssignCursor(string cursorName)
         {
-            Stream stream = Assembly.GetAssembly(typeof(Form1)).GetManifestResourceStream("F_MIT.NewFolder1." + cursorName);
-            this.Cursor = new System.Windows.Forms.Cursor(stream);
+            System.Windows.Forms.Cursor previous = _loadedCursor;
+            using (Stream stream = Assembly.GetAssembly(typeof(Form1)).GetManifestResourceStream("F_MIT.NewFolder1." + cursorName))
+            {
+                _loadedCursor = new System.Windows.Forms.Cursor(stream);
+            }
+            this.Cursor = _loadedCursor;
+            if (previous != null)
+            {
+                previous.Dispose();
+            }
         }
 
         private void tsbClearSelection_Click(object sender, EventArgs e)
@@ -1352,7 +1375,9 @@ namespace FMIT
                 // On pages after the first of a multi-page file, the merged strip of scale, title
                 // block and effective date replaces the title block image, so the title block view
                 // receives all three.
+                ImImage titleCrop = _titleBlock.Image;
                 _titleBlock.Image = MergeCommand(_scale.Image, _titleBlock.Image, _effectivedate.Image);
+                titleCrop.Dispose();
             }
 
             if (viewer1.Selection != null)
@@ -1407,18 +1432,19 @@ namespace FMIT
         /// Clips a block's bounds to the page. The right and bottom edges are trimmed first, then a
         /// negative X or Y is moved to 0 without changing the size. On a 1000-pixel-wide page, X
         /// 900 with width 300 becomes width 100, and X -50 with width 200 becomes X 0 with width
-        /// 200.
+        /// 200. A negative X or Y counts as 0 when the far edge is trimmed, so X -50 with width
+        /// 1200 becomes X 0 with width 1000.
         /// </summary>
         private void AdjustToFitImage(ImageBlock imageBlock)
         {
             ImImage image = viewer1.Images[0];
             if (imageBlock.Bounds.Width + imageBlock.Bounds.X > image.Width)
             {
-                imageBlock.Bounds = new Rectangle(imageBlock.Bounds.X, imageBlock.Bounds.Y, image.Width - imageBlock.Bounds.X, imageBlock.Bounds.Height);
+                imageBlock.Bounds = new Rectangle(imageBlock.Bounds.X, imageBlock.Bounds.Y, image.Width - Math.Max(imageBlock.Bounds.X, 0), imageBlock.Bounds.Height);
             }
             if (imageBlock.Bounds.Height + imageBlock.Bounds.Y > image.Height)
             {
-                imageBlock.Bounds = new Rectangle(imageBlock.Bounds.X, imageBlock.Bounds.Y, imageBlock.Bounds.Width, image.Height - imageBlock.Bounds.Y);
+                imageBlock.Bounds = new Rectangle(imageBlock.Bounds.X, imageBlock.Bounds.Y, imageBlock.Bounds.Width, image.Height - Math.Max(imageBlock.Bounds.Y, 0));
             }
             if (imageBlock.Bounds.X < 0)
             {
@@ -1615,13 +1641,15 @@ namespace FMIT
 
 
         /// <summary>
-        /// Unloads the file: disposes the viewer images, disables the tools and clears the status
-        /// text. With CurrentFile null, mouse moves no longer update the coordinates.
+        /// Unloads the file: disposes the viewer images, disables the tools, hides the page
+        /// chooser and clears the status text. With CurrentFile null, mouse moves no longer update
+        /// the coordinates.
         /// </summary>
         private void closeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             RemoveExistingImages();
             EnableImageFunctions(false);
+            cbPage.Visible = false;
             CurrentFile = null;
             StatusFname.Text = "";
             statusX.Text = "";
@@ -1705,6 +1733,7 @@ namespace FMIT
         {
             RemoveExistingImages();
             EnableImageFunctions(false);
+            cbPage.Visible = false;
             CurrentFile = null;
             StatusFname.Text = "";
             statusX.Text = "";
@@ -1817,10 +1846,11 @@ namespace FMIT
             
                 // SelectedIndex is the zero-based page, so choosing "Page 2" loads page 1, and
                 // OnImageFinished then leaves the block tools enabled. The form also starts
-                // filtering wheel messages, so the wheel no longer changes pages while the box has
-                // focus.
+                // filtering wheel messages, once however often the page changes, so the wheel no
+                // longer changes pages while the box has focus.
                 currentPage = cbPage.SelectedIndex;
                 OnLoadImage(images, currentPage);
+                Application.RemoveMessageFilter(this);
                 Application.AddMessageFilter(this);
         }
         //TIFF PAGE MERGE 
@@ -1866,6 +1896,11 @@ namespace FMIT
                 dummy2=merge.Process(dummy1);
 
                 #endregion Merge EffectiveDate
+
+            // Only the last merge is handed back; the canvas and the two steps before it are freed.
+            finalmerge.Dispose();
+            dummy.Dispose();
+            dummy1.Dispose();
             
 
             return dummy2;

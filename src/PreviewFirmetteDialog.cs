@@ -61,6 +61,11 @@ namespace FMIT
         /// than 1 uses the other.
         /// </summary>
         private int _tiff_pages = 0;
+        /// <summary>
+        /// Set by OnCreatePDF once the PDF is written, so OnFinishedPDF reports only a PDF that
+        /// exists.
+        /// </summary>
+        private bool _pdfCreated;
         //   <summary>
         //   Constructor
         //   </summary>
@@ -200,7 +205,9 @@ namespace FMIT
             }
             else
             {
-                Cursor = Cursors.WaitCursor;
+                Cursor = Cursors.Default;
+                // A failure was already shown by OnCreatePDF; the dialog then stays open.
+                if (!_pdfCreated) return;
                 // AsyncState holds the path passed as the last argument to BeginInvoke.
                 MessageBox.Show(String.Format("PDF File Created in {0}.", result.AsyncState));
                 this.Close();
@@ -259,12 +266,13 @@ namespace FMIT
                 // be filled before drawing so the text sits on white rather than on the new
                 // bitmap's empty pixels.
                 Bitmap legalTextImage = new Bitmap(nPdfWidth, (int)(_vres * scale * 0.5));
-                Graphics g = Graphics.FromImage(legalTextImage);
-                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 LegalBlurb blurb = new LegalBlurb(6);
-                g.FillRectangle(Brushes.White, 0, 0, legalTextImage.Width, legalTextImage.Height);
-                blurb.Draw(g, 0, 0, legalTextImage.Width, legalTextImage.Height);
-                g.Dispose();
+                using (Graphics g = Graphics.FromImage(legalTextImage))
+                {
+                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                    g.FillRectangle(Brushes.White, 0, 0, legalTextImage.Width, legalTextImage.Height);
+                    blurb.Draw(g, 0, 0, legalTextImage.Width, legalTextImage.Height);
+                }
 
                 // add images to pdf, save off the reference numbers
                 doc.addImageReference(firmetteImageBitmap, "FirmetteArea");
@@ -360,12 +368,18 @@ namespace FMIT
                 page.addText(blurb.Lines[4], fPdfWidth + 8, (int)(0.05 * _vres * scale), f, 6, new sharpPDF.pdfColor(0, 0, 0));
                 // save document
                 doc.createPDF(filename);
+                _pdfCreated = true;
+
+                firmetteImageBitmap.Dispose();
+                northArrowImageBitmap.Dispose();
+                titleImageBitmap.Dispose();
+                legalTextImage.Dispose();
                 
             }
             catch (Exception e)
             {
                 // Reports the failure on the worker thread; OnFinishedPDF still runs afterwards
-                // through the async callback.
+                // through the async callback, and with _pdfCreated unset it reports nothing more.
                 MessageBox.Show(e.Message.ToString());
             }
         }
@@ -515,10 +529,11 @@ namespace FMIT
                 // block instead of the sizes in _sizeMap.
                 int nWidth = 200;
                 int nHeight = 450;
-                // Starts 25 units higher than the single-page title block would.
+                // Starts at the bottom of the north arrow box (title70Percent, next), so the title
+                // block and the 50-unit blurb under it end level with the map's bottom edge.
                 Rectangle titleBlockMargin70Percent
                     = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
-                        (int)((_sizeMap["northarrow"].Height * 100) + MARGIN_VALUE_TOP) - 25,
+                        (int)(_sizeMap["firmettearea"].Height * 100) - nHeight - 50 + MARGIN_VALUE_TOP,
                         nWidth,
                         nHeight);
 

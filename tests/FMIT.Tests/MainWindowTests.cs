@@ -5,7 +5,9 @@ namespace FMIT.Tests
     using System.Drawing;
     using System.IO;
     using System.Linq;
+    using System.Threading;
     using System.Windows.Forms;
+    using DTI.ImageMan;
     using Xunit;
 
     /// <summary>
@@ -56,6 +58,20 @@ namespace FMIT.Tests
                 Assert.Equal(new Rectangle(1100, 650, 250, 500), app.Get<ImageBlock>("_titleBlock").Bounds);
                 Assert.Equal(new Rectangle(1150, 175, 200, 150), app.Get<ImageBlock>("_northArrow").Bounds);
                 Assert.Equal(ToolState.FirmetteAreaMoving, app.Get<ToolState>("_toolState"));
+
+                // Opened again on the loader thread, the viewer changes only on the UI thread: the
+                // page shown stays while that thread is busy.
+                ImImage shown = app.Form.viewer1.Images[0];
+                Thread loader = new Thread(app.Form.OnLoadImage) { IsBackground = true };
+                loader.Start();
+                Thread.Sleep(500);
+                ImImage[] whileBusy = app.Form.viewer1.Images.Cast<ImImage>().ToArray();
+                while (loader.IsAlive)
+                {
+                    Application.DoEvents();
+                }
+                Assert.Same(shown, Assert.Single(whileBusy));
+                Assert.NotSame(shown, Assert.Single(app.Form.viewer1.Images));
             }
         }
 

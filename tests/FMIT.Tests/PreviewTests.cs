@@ -11,6 +11,7 @@ namespace FMIT.Tests
     using System.Linq;
     using System.Text;
     using System.Text.RegularExpressions;
+    using System.Threading.Tasks;
     using System.Windows.Forms;
     using DTI.ImageMan;
     using DTI.ImageMan.Winforms;
@@ -114,6 +115,24 @@ namespace FMIT.Tests
                     Image page = Assert.Single(controller.GetPreviewPageInfo()).Image;
                     Assert.Equal(Argb(Color.Red, Color.Red, Color.Red, Color.White, Color.White), Pixels(page, 20, 20, 390, 390, 760, 760, 8, 8, 390, 790));
                 }
+
+                // On a map page the north arrow box takes the column's top 250 units and the
+                // merged strip is centred in the 450 below it: white at 140, lime at 490, and the
+                // frame at 715, leaving the blurb's 50 to end level with the map at 765.
+                app.Open(App.MultiPage);
+                app.Get<ComboBox>("cbPage").SelectedIndex = 1;
+                Application.DoEvents();
+                using (PreviewFirmetteDialog dialog = OpenPreview(app))
+                {
+                    PrintDocument document = Priv.Get<PrintDocument>(dialog, "printDocument1");
+                    PreviewPrintController controller = new PreviewPrintController();
+                    document.PrintController = controller;
+
+                    document.Print();
+
+                    Image page = Assert.Single(controller.GetPreviewPageInfo()).Image;
+                    Assert.Equal(Argb(Color.White, Color.Lime, Color.Black), Pixels(page, 790, 140, 790, 490, 790, 715));
+                }
             }
         }
 
@@ -125,6 +144,15 @@ namespace FMIT.Tests
                 app.Open(App.MapPage);
                 using (PreviewFirmetteDialog dialog = OpenPreview(app))
                 {
+                    // A PDF that cannot be written shows its error and no word of success.
+                    string missing = app.Files.PathOf("none/page.pdf");
+                    List<Opened> failed = Modals.Run(() =>
+                    {
+                        Priv.Call(dialog, "OnCreatePDF", missing, null, 0, 0);
+                        Priv.Call(dialog, "OnFinishedPDF", new TaskCompletionSource<object>(missing).Task);
+                    });
+                    Assert.DoesNotContain("Created", Assert.Single(failed).Text);
+
                     Pdf pdf = WritePdf(dialog, app.Files.PathOf("page.pdf"));
 
                     Assert.StartsWith("%PDF-", pdf.Text);
