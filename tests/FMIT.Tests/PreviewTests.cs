@@ -64,6 +64,20 @@ namespace FMIT.Tests
             return new Pdf(File.ReadAllBytes(path));
         }
 
+        /// <summary>
+        /// Prints the dialog's document to a preview and hands back its only page.
+        /// </summary>
+        private static Image PrintPage(PreviewFirmetteDialog dialog)
+        {
+            PrintDocument document = Priv.Get<PrintDocument>(dialog, "printDocument1");
+            PreviewPrintController controller = new PreviewPrintController();
+            document.PrintController = controller;
+
+            document.Print();
+
+            return Assert.Single(controller.GetPreviewPageInfo()).Image;
+        }
+
         [Fact]
         public void PreviewGivesViewersCropsOfBlocks()
         {
@@ -104,15 +118,9 @@ namespace FMIT.Tests
                 app.Open(App.MapPage);
                 using (PreviewFirmetteDialog dialog = OpenPreview(app))
                 {
-                    PrintDocument document = Priv.Get<PrintDocument>(dialog, "printDocument1");
-                    PreviewPrintController controller = new PreviewPrintController();
-                    document.PrintController = controller;
-
-                    document.Print();
-
                     // The map area is printed at (15, 15), 750 x 750 hundredths of an inch, which
                     // are the preview's pixels.
-                    Image page = Assert.Single(controller.GetPreviewPageInfo()).Image;
+                    Image page = PrintPage(dialog);
                     Assert.Equal(Argb(Color.Red, Color.Red, Color.Red, Color.White, Color.White), Pixels(page, 20, 20, 390, 390, 760, 760, 8, 8, 390, 790));
                 }
 
@@ -124,13 +132,7 @@ namespace FMIT.Tests
                 Application.DoEvents();
                 using (PreviewFirmetteDialog dialog = OpenPreview(app))
                 {
-                    PrintDocument document = Priv.Get<PrintDocument>(dialog, "printDocument1");
-                    PreviewPrintController controller = new PreviewPrintController();
-                    document.PrintController = controller;
-
-                    document.Print();
-
-                    Image page = Assert.Single(controller.GetPreviewPageInfo()).Image;
+                    Image page = PrintPage(dialog);
                     Assert.Equal(Argb(Color.White, Color.Lime, Color.Black), Pixels(page, 790, 140, 790, 490, 790, 715));
                 }
             }
