@@ -102,7 +102,7 @@ namespace FMIT
         /// Map area block. It starts at 8.5 by 11 inches and is resized from the paper size, while
         /// the other blocks are resized by colour depth.
         /// </summary>
-        private FirmetteArea _firmetteSize = new FirmetteArea(8.5F, 11F);
+        private FirmetteArea _firmetteArea = new FirmetteArea(8.5F, 11F);
 
         /// <summary>
         /// The four decoration blocks start as a 600 by 600 placeholder at the origin;
@@ -281,7 +281,7 @@ namespace FMIT
             viewer1.ContextMenu = null;
             _processHandler = new ProcessEventHandler(OnProcessEventHandler);
             _setProgressValue = new SetProgressValueDelegate(OnSetProgressValue);
-            _currentImageBlock = _firmetteSize;
+            _currentImageBlock = _firmetteArea;
             EnableImageFunctions(false);
         }
 
@@ -310,13 +310,13 @@ namespace FMIT
         /// </summary>
         private void InitializeFirmetteSize()
         {
-            _imageBlocks.Add(_firmetteSize);
+            _imageBlocks.Add(_firmetteArea);
             _imageBlocks.Add(_titleBlock);
             _imageBlocks.Add(_northArrow);
             _imageBlocks.Add(_scale);
             _imageBlocks.Add(_effectivedate);
             UpdateAllImageBlockDimensionsFromPaperSize();
-            UpdateClipRegionDimensions(_firmetteSize);
+            UpdateClipRegionDimensions(_firmetteArea);
         }
 
         private void UpdateAllImageBlockResolutions()
@@ -340,7 +340,7 @@ namespace FMIT
         {
             if (viewer1.Images.Count > 0)
             {
-                Invalidate(_firmetteSize);
+                Invalidate(_firmetteArea);
                 Invalidate(_titleBlock);
                 Invalidate(_northArrow);
                 Invalidate(_scale);
@@ -348,7 +348,7 @@ namespace FMIT
 
                 // Each block is placed from the page size in pixels, an offset argument and the
                 // colour depth.
-                _firmetteSize.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, 0, _currentColorDepth);
+                _firmetteArea.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, 0, _currentColorDepth);
                 // The title block offset is minus half an inch in pixels: at 300 dpi it is
                 // -(300/2) = -150.
                 _titleBlock.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, -((int)(_vres / 2)), _currentColorDepth);
@@ -363,7 +363,7 @@ namespace FMIT
                     _scale.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)((int)(_titleBlock.Dimensions.Height * _vres + 375)), _currentColorDepth);
                     _effectivedate.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)((int)(_titleBlock.Dimensions.Height * _vres + 375)), _currentColorDepth);
                 }
-                Invalidate(_firmetteSize);
+                Invalidate(_firmetteArea);
                 Invalidate(_titleBlock);
                 Invalidate(_northArrow);
                 Invalidate(_scale);
@@ -651,8 +651,8 @@ namespace FMIT
             // The map area gets its resolution before UpdateClipRegionDimensions so the clip size
             // uses this image's DPI. The loop below repeats this for every block before the
             // default bounds are recomputed.
-            _firmetteSize.SetResolutions(_hres,_vres);
-            UpdateClipRegionDimensions(_firmetteSize);
+            _firmetteArea.SetResolutions(_hres,_vres);
+            UpdateClipRegionDimensions(_firmetteArea);
             UpdateAllImageBlockResolutions();
             UpdateAllImageBlockDefaultBounds();
 
@@ -850,7 +850,7 @@ namespace FMIT
             elevenBySeventeen.Checked = false;
             _currentPaperSize = PaperSize.EightAndAHalfByEleven;
             UpdateAllImageBlockDimensionsFromPaperSize();
-            UpdateClipRegionDimensions(_firmetteSize);
+            UpdateClipRegionDimensions(_firmetteArea);
             UpdateAllImageBlockDefaultBounds();
         }
 
@@ -864,7 +864,7 @@ namespace FMIT
             elevenBySeventeen.Checked = false;
             _currentPaperSize = PaperSize.EightAndAHalfByFourteen;
             UpdateAllImageBlockDimensionsFromPaperSize();
-            UpdateClipRegionDimensions(_firmetteSize);
+            UpdateClipRegionDimensions(_firmetteArea);
             UpdateAllImageBlockDefaultBounds();
         }
 
@@ -878,7 +878,7 @@ namespace FMIT
             eightAndAHalfByFourteen.Checked = false;
             _currentPaperSize = PaperSize.ElevenBySeventeen;
             UpdateAllImageBlockDimensionsFromPaperSize();
-            UpdateClipRegionDimensions(_firmetteSize);
+            UpdateClipRegionDimensions(_firmetteArea);
             UpdateAllImageBlockDefaultBounds();
         }
 
@@ -979,7 +979,7 @@ namespace FMIT
             switch (_toolState)
             {
                 case ToolState.FirmetteAreaSelected:
-                    SetImageBlockBoundsToSelection(_firmetteSize);
+                    SetImageBlockBoundsToSelection(_firmetteArea);
                     _toolState = ToolState.Idle;
                     break;
                 case ToolState.NorthArrowSelected:
@@ -1034,20 +1034,20 @@ namespace FMIT
                 case ToolState.EffectiveDateMoving:
                 case ToolState.Idle:
                     {
-                        if (IsPointInCurrentImageBlock(new Point(e.X, e.Y), _firmetteSize.Bounds))
+                        if (IsPointInCurrentImageBlock(new Point(e.X, e.Y), _firmetteArea.Bounds))
                         {
                             if (tiff_pages >= 1)
                             {
                                 if (currentPage >= 1)
                                 {
-                                    HandleImageBlockMouseDown(e, _firmetteSize, ToolState.FirmetteAreaSelected);
+                                    HandleImageBlockMouseDown(e, _firmetteArea, ToolState.FirmetteAreaSelected);
 
                                 }
 
                             }
                             if (tiff_pages == 1)
                             {
-                                HandleImageBlockMouseDown(e, _firmetteSize, ToolState.FirmetteAreaSelected);
+                                HandleImageBlockMouseDown(e, _firmetteArea, ToolState.FirmetteAreaSelected);
                             }
                         }
                         if (IsPointInCurrentImageBlock(new Point(e.X, e.Y), _northArrow.Bounds))
@@ -1125,7 +1125,7 @@ namespace FMIT
             ResetRubberBand();
             _currentImageBlock = currentImageBlock;
             _toolState = state;
-            Invalidate(_firmetteSize);
+            Invalidate(_firmetteArea);
             Invalidate(_northArrow);
             Invalidate(_titleBlock);
             Invalidate(_scale);
@@ -1333,7 +1333,7 @@ namespace FMIT
         /// </summary>
         private void InvalidateAllImageBlocks()
         {
-            Invalidate(_firmetteSize);
+            Invalidate(_firmetteArea);
             Invalidate(_northArrow);
             Invalidate(_titleBlock);
             Invalidate(_scale);
@@ -1359,13 +1359,13 @@ namespace FMIT
         {
             Dictionary<string, SizeF> dims = new Dictionary<string, SizeF>();
             dims["northarrow"] = _northArrow.Dimensions;
-            dims["firmettearea"] = _firmetteSize.Dimensions;
+            dims["firmettearea"] = _firmetteArea.Dimensions;
             dims["titleblock"] = _titleBlock.Dimensions;
             dims["scale"] = _scale.Dimensions;
             dims["effectivedate"] = _effectivedate.Dimensions;
 
             PreviewFirmetteDialog dlg = new PreviewFirmetteDialog(printDocument1, dims, GetCurrentPaperDimensionsInPixels(), _currentPaperSize, _vres, tiff_pages);
-            GetBoundImage(_firmetteSize);
+            GetBoundImage(_firmetteArea);
             GetBoundImage(_northArrow);
             GetBoundImage(_titleBlock);
             if ((tiff_pages > 1) && (currentPage > 0))
@@ -1382,8 +1382,8 @@ namespace FMIT
 
             if (viewer1.Selection != null)
             {
-                if (_firmetteSize.Image != null)
-                dlg.FirmetteView.Images.Add(_firmetteSize.Image);
+                if (_firmetteArea.Image != null)
+                dlg.FirmetteView.Images.Add(_firmetteArea.Image);
                 if (_northArrow.Image != null)
                 dlg.NorthArrowView.Images.Add(_northArrow.Image);
                 if (_titleBlock.Image != null)
@@ -1535,8 +1535,8 @@ namespace FMIT
 
             ClearSelections();
             _toolState = ToolState.FirmetteAreaMoving;
-            SetRubberBandForBlock(_firmetteSize);
-            _currentImageBlock = _firmetteSize;
+            SetRubberBandForBlock(_firmetteArea);
+            _currentImageBlock = _firmetteArea;
         }
 
         /// <summary>
@@ -1751,7 +1751,7 @@ namespace FMIT
         /// </summary>
         private void tsSelectFirmetteArea_Click(object sender, EventArgs e)
         {
-            _currentImageBlock = _firmetteSize;
+            _currentImageBlock = _firmetteArea;
             SelectFirmetteArea();
         }
 
@@ -2628,7 +2628,7 @@ namespace FMIT
             _hScreenRes = e.Graphics.DpiX;
             _vScreenRes = e.Graphics.DpiY;
 
-            if (_currentImageBlock == _firmetteSize)
+            if (_currentImageBlock == _firmetteArea)
             {
                 DrawFirmetteSelection(e, _titleBlock.Bounds, false);
                 DrawFirmetteSelection(e, _northArrow.Bounds, false);
@@ -2641,7 +2641,7 @@ namespace FMIT
             else if (_currentImageBlock == _northArrow)
             {
                 DrawFirmetteSelection(e, _titleBlock.Bounds, false);
-                DrawFirmetteSelection(e, _firmetteSize.Bounds, false);
+                DrawFirmetteSelection(e, _firmetteArea.Bounds, false);
                 if (currentPage > 0)
                 {
                     DrawFirmetteSelection(e, _scale.Bounds, false);
@@ -2651,7 +2651,7 @@ namespace FMIT
             else if (_currentImageBlock == _titleBlock)
             {
                 DrawFirmetteSelection(e, _northArrow.Bounds, false);
-                DrawFirmetteSelection(e, _firmetteSize.Bounds, false);
+                DrawFirmetteSelection(e, _firmetteArea.Bounds, false);
                 if (currentPage > 0)
                 {
                     DrawFirmetteSelection(e, _scale.Bounds, false);
@@ -2662,14 +2662,14 @@ namespace FMIT
             {
                 DrawFirmetteSelection(e, _titleBlock.Bounds, false);
                 DrawFirmetteSelection(e, _northArrow.Bounds, false);
-                DrawFirmetteSelection(e, _firmetteSize.Bounds, false);
+                DrawFirmetteSelection(e, _firmetteArea.Bounds, false);
                 DrawFirmetteSelection(e, _effectivedate.Bounds, false);
             }
             else if (_currentImageBlock == _effectivedate)
             {
                 DrawFirmetteSelection(e, _titleBlock.Bounds, false);
                 DrawFirmetteSelection(e, _northArrow.Bounds, false);
-                DrawFirmetteSelection(e, _firmetteSize.Bounds, false);
+                DrawFirmetteSelection(e, _firmetteArea.Bounds, false);
                 DrawFirmetteSelection(e, _scale.Bounds, false);
             }
 

@@ -54,7 +54,7 @@ namespace FMIT.Tests
                 Assert.False(app.Get<ComboBox>("cbPage").Visible);
                 // 100 dpi, 24-bit: map area 7.5 x 7.5 in centred, Color title block 2.5 x 5 in and
                 // north arrow 2 x 1.5 in at their default places.
-                Assert.Equal(new Rectangle(325, 225, 750, 750), app.Get<ImageBlock>("_firmetteSize").Bounds);
+                Assert.Equal(new Rectangle(325, 225, 750, 750), app.Get<ImageBlock>("_firmetteArea").Bounds);
                 Assert.Equal(new Rectangle(1100, 650, 250, 500), app.Get<ImageBlock>("_titleBlock").Bounds);
                 Assert.Equal(new Rectangle(1150, 175, 200, 150), app.Get<ImageBlock>("_northArrow").Bounds);
                 Assert.Equal(ToolState.FirmetteAreaMoving, app.Get<ToolState>("_toolState"));

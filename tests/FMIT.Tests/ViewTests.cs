@@ -119,7 +119,7 @@ namespace FMIT.Tests
             {
                 app.Open(App.MapPage);
                 Viewer viewer = app.Form.viewer1;
-                ImageBlock map = app.Get<ImageBlock>("_firmetteSize");
+                ImageBlock map = app.Get<ImageBlock>("_firmetteArea");
                 float zoom = viewer.ZoomLevel / 100f;
                 Point press = (Point)app.Call("UnMapPoint", 800, 700);
 
@@ -154,7 +154,7 @@ namespace FMIT.Tests
                 Application.DoEvents();
 
                 Assert.Equal(items.Select(i => i == item), items.Select(i => app.Get<ToolStripMenuItem>(i).Checked));
-                Assert.Equal(new Rectangle((1400 - width) / 2, (1200 - height) / 2, width, height), app.Get<ImageBlock>("_firmetteSize").Bounds);
+                Assert.Equal(new Rectangle((1400 - width) / 2, (1200 - height) / 2, width, height), app.Get<ImageBlock>("_firmetteArea").Bounds);
                 Assert.Equal(new Size(width, height), app.Get<Size>("_clipRegionDimensionsInPixels"));
             }
         }
