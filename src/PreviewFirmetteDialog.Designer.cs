@@ -175,7 +175,7 @@ namespace FMIT
             this.btnPrintPDF.TabIndex = 3;
             this.btnPrintPDF.Text = "Print To PDF";
             this.btnPrintPDF.UseVisualStyleBackColor = true;
-            this.btnPrintPDF.Click += new System.EventHandler(this.button2_Click);
+            this.btnPrintPDF.Click += new System.EventHandler(this.btnPrintPDF_Click);
             // 
             // btnExit
             // 

@@ -158,7 +158,7 @@ namespace FMIT
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button2_Click(object sender, EventArgs e)
+        private void btnPrintPDF_Click(object sender, EventArgs e)
         {
 
 
@@ -418,8 +418,7 @@ namespace FMIT
         }
 
         /// <summary>
-        /// E
-        /// XIT
+        /// Exit.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
