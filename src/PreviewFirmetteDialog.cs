@@ -170,7 +170,7 @@ namespace FMIT
                 //  pdf constructor - writes .pdf file to 
                 //  from: http://sharppdf.googlecode.com/files/sharpPDF-usage.pdf
                 
-                string file_Path = saveFileDialog1.FileName;
+                string filePath = saveFileDialog1.FileName;
 
                 
 
@@ -188,7 +188,7 @@ namespace FMIT
 
                 // The file path goes in twice: once as the target file, and once as AsyncState,
                 // which OnFinishedPDF puts in its message.
-                createPDFDelegate.BeginInvoke(file_Path, combinedImage, combinedWidth, combinedHeight, OnFinishedPDF, file_Path);
+                createPDFDelegate.BeginInvoke(filePath, combinedImage, combinedWidth, combinedHeight, OnFinishedPDF, filePath);
             }
                 
         }
@@ -285,16 +285,16 @@ namespace FMIT
                 // calculate the scaled titleblock width
                 int titleBlockDrawWidth = (int)((float)drawingSpaceHeight * titleRatio);
 
-                // titleBlockMargin keeps the title block's own size in points, while title fits it
-                // to drawingSpaceHeight at the same ratio. For a 1000 by 1500 pixel block, ratio
-                // 0.667 gives a 252-point-wide box at a height of 378.
-                Rectangle titleBlockMargin
+                // titleBlockOwnSize keeps the title block's own size in points, while
+                // titleBlockFitted fits it to drawingSpaceHeight at the same ratio. For a 1000 by
+                // 1500 pixel block, ratio 0.667 gives a 252-point-wide box at a height of 378.
+                Rectangle titleBlockOwnSize
                     = new Rectangle(fPdfWidth, nPdfHeight, tPdfWidth, tPdfHeight);
-                Rectangle title
+                Rectangle titleBlockFitted
                     = new Rectangle(fPdfWidth, nPdfHeight, titleBlockDrawWidth, drawingSpaceHeight);
                 // The right-hand frames must enclose whichever is wider, the fitted title block or
                 // the north arrow.
-                int Width = (title.Width > nPdfWidth) ? title.Width : nPdfWidth;
+                int columnWidth = (titleBlockFitted.Width > nPdfWidth) ? titleBlockFitted.Width : nPdfWidth;
 
                 // Frames the map from (3,3) to a point 7 beyond its size; the image sits 5 in from
                 // the origin. addImage is given height before width, as in every addImage call
@@ -307,7 +307,7 @@ namespace FMIT
                 if (_currentPaperSize == PaperSize.ElevenBySeventeen)
                 {
                    
-                    Width = (int)nPdfWidth;
+                    columnWidth = (int)nPdfWidth;
                       
                     // Every frame and image in the column starts 36 points up, leaving the lowest
                     // half inch for the five blurb lines added at the end.
@@ -316,43 +316,43 @@ namespace FMIT
                         // The north arrow box sits just above the height reserved for the title
                         // block. Here that height is drawingSpaceHeight, so the column fills the
                         // map's height.
-                        page.drawRectangle(fPdfWidth + 7, drawingSpaceHeight - 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, drawingSpaceHeight + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.drawRectangle(fPdfWidth + 7, drawingSpaceHeight - 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, drawingSpaceHeight + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
                         page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, drawingSpaceHeight + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
-                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, title.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
-                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), title.Height - 5, nPdfWidth);
+                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockFitted.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockFitted.Height - 5, nPdfWidth);
                     }
                     // Exactly one of the two page-count branches runs, since the conditions are <=
                     // 1 and > 1.
                     if (_tiff_pages > 1)
                     {
                         // With more than one page, the title block's own point height
-                        // (titleBlockMargin.Height) replaces drawingSpaceHeight, so the block is
+                        // (titleBlockOwnSize.Height) replaces drawingSpaceHeight, so the block is
                         // not stretched to the map.
-                        page.drawRectangle(fPdfWidth + 7, titleBlockMargin.Height - 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, titleBlockMargin.Height + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
-                        page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, titleBlockMargin.Height + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
-                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, titleBlockMargin.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
-                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockMargin.Height - 5, nPdfWidth);
+                        page.drawRectangle(fPdfWidth + 7, titleBlockOwnSize.Height - 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockOwnSize.Height + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, titleBlockOwnSize.Height + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
+                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockOwnSize.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockOwnSize.Height - 5, nPdfWidth);
                     }
                 }
                 else
                 {
                     if (_tiff_pages <= 1)
                     {
-                        page.drawRectangle(fPdfWidth + 7, drawingSpaceHeight - 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, drawingSpaceHeight + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.drawRectangle(fPdfWidth + 7, drawingSpaceHeight - 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, drawingSpaceHeight + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
                         page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, drawingSpaceHeight + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
-                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, title.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockFitted.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
                         // Off ledger, the single-page title block uses the ratio-preserving width
-                        // from the title rectangle, less 5 points of padding.
-                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), title.Height - 5, title.Width - 5);
+                        // from titleBlockFitted, less 5 points of padding.
+                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockFitted.Height - 5, titleBlockFitted.Width - 5);
                     }
                     if (_tiff_pages > 1)
                     {
-                        page.drawRectangle(fPdfWidth + 7, titleBlockMargin.Height - 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, titleBlockMargin.Height + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
-                        page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, titleBlockMargin.Height + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
-                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + Width + 15, titleBlockMargin.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.drawRectangle(fPdfWidth + 7, titleBlockOwnSize.Height - 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockOwnSize.Height + nPdfHeight + 8 + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
+                        page.addImage(doc.getImageReference("NorthArrow"), fPdfWidth + 9, titleBlockOwnSize.Height + 5 + (int)(0.5 * _vres * scale), nPdfHeight, nPdfWidth);
+                        page.drawRectangle(fPdfWidth + 7, 3 + (int)(0.5 * _vres * scale), fPdfWidth + columnWidth + 15, titleBlockOwnSize.Height + (int)(0.5 * _vres * scale), sharpPDF.pdfColor.Black, sharpPDF.pdfColor.White, 1);
                         // The multi-page title block is drawn at its own size in points, less 5 on
                         // each side.
-                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockMargin.Height - 5, titleBlockMargin.Width - 5);
+                        page.addImage(doc.getImageReference("TitleBlock"), fPdfWidth + 9, (int)(4 + (0.5 * _vres * scale)), titleBlockOwnSize.Height - 5, titleBlockOwnSize.Width - 5);
                     }
                 }
 
@@ -461,9 +461,9 @@ namespace FMIT
             int drawingSpaceHeight
                 = (int)((_sizeMap["firmettearea"].Height - (_sizeMap["northarrow"].Height + 0.5)) * 100);
 
-            // Despite the names, the north arrow is printed into title (top of the right column),
-            // and the title block into titleBlockMargin directly below it.
-            Rectangle titleBlockMargin
+            // The north arrow is printed into northArrowArea (top of the right column), and the
+            // title block into titleBlockArea directly below it.
+            Rectangle titleBlockArea
                 = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
                     (int)((_sizeMap["northarrow"].Height * 100) + MARGIN_VALUE_TOP),
                     (int)(_sizeMap["northarrow"].Width * 100),
@@ -471,7 +471,7 @@ namespace FMIT
             // Traced for a 7.5-inch map and a 1.5-inch arrow: the arrow fills y 15 to 165, and the
             // title block fills 165 to 715, which is (7.5 - 2.0) * 100 tall. The 50-unit blurb
             // then ends at 765, level with the map's bottom edge.
-            Rectangle title
+            Rectangle northArrowArea
                 = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
                     (int)MARGIN_VALUE_TOP,
                     (int)(_sizeMap["northarrow"].Width * 100),
@@ -507,19 +507,19 @@ namespace FMIT
             {
                 if (this.NorthArrowView.Images.Count != 0)
                 {
-                    this.NorthArrowView.Print(e.Graphics, title);
-                    e.Graphics.DrawRectangle(Pens.Black, title);
+                    this.NorthArrowView.Print(e.Graphics, northArrowArea);
+                    e.Graphics.DrawRectangle(Pens.Black, northArrowArea);
                 }
 
 
                 if (this.TitleBlockView.Images.Count != 0)
                 {
-                    this.TitleBlockView.Print(e.Graphics, titleBlockMargin);
-                    e.Graphics.DrawRectangle(Pens.Black, titleBlockMargin);
+                    this.TitleBlockView.Print(e.Graphics, titleBlockArea);
+                    e.Graphics.DrawRectangle(Pens.Black, titleBlockArea);
                 }
                 LegalBlurb blurb = new LegalBlurb();
                 // Placed in the half inch that drawingSpaceHeight reserved below the title block.
-                blurb.Draw(e.Graphics, titleBlockMargin.Left, titleBlockMargin.Bottom, titleBlockMargin.Width, 50);
+                blurb.Draw(e.Graphics, titleBlockArea.Left, titleBlockArea.Bottom, titleBlockArea.Width, 50);
             }
 
             if (_tiff_pages > 1)
@@ -528,9 +528,10 @@ namespace FMIT
                 // block instead of the sizes in _sizeMap.
                 int nWidth = 200;
                 int nHeight = 450;
-                // Starts at the bottom of the north arrow box (title70Percent, next), so the title
-                // block and the 50-unit blurb under it end level with the map's bottom edge.
-                Rectangle titleBlockMargin70Percent
+                // Starts at the bottom of the north arrow box (multiPageNorthArrowArea, next), so
+                // the title block and the 50-unit blurb under it end level with the map's bottom
+                // edge.
+                Rectangle multiPageTitleBlockArea
                     = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
                         (int)(_sizeMap["firmettearea"].Height * 100) - nHeight - 50 + MARGIN_VALUE_TOP,
                         nWidth,
@@ -538,7 +539,7 @@ namespace FMIT
 
                 // Its height is what remains of the map's height after the title block and 50
                 // units. For a 7.5-inch map that is 750 - 450 - 50 = 250.
-                Rectangle title70Percent
+                Rectangle multiPageNorthArrowArea
                     = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
                         (int)MARGIN_VALUE_TOP,
                         nWidth,
@@ -546,19 +547,19 @@ namespace FMIT
 
                 if (this.NorthArrowView.Images.Count != 0)
                 {
-                    this.NorthArrowView.Print(e.Graphics, title70Percent);
-                    e.Graphics.DrawRectangle(Pens.Black, title70Percent);
+                    this.NorthArrowView.Print(e.Graphics, multiPageNorthArrowArea);
+                    e.Graphics.DrawRectangle(Pens.Black, multiPageNorthArrowArea);
                 }
 
 
                 if (this.TitleBlockView.Images.Count != 0)
                 {
-                    this.TitleBlockView.Print(e.Graphics, titleBlockMargin70Percent);
-                    e.Graphics.DrawRectangle(Pens.Black, titleBlockMargin70Percent);
+                    this.TitleBlockView.Print(e.Graphics, multiPageTitleBlockArea);
+                    e.Graphics.DrawRectangle(Pens.Black, multiPageTitleBlockArea);
                 }
                 LegalBlurb blurb = new LegalBlurb();
                 // The blurb here is 100 units wider than the title block column, 300 in total.
-                blurb.Draw(e.Graphics, titleBlockMargin70Percent.Left, titleBlockMargin70Percent.Bottom, titleBlockMargin70Percent.Width + 100, 50);
+                blurb.Draw(e.Graphics, multiPageTitleBlockArea.Left, multiPageTitleBlockArea.Bottom, multiPageTitleBlockArea.Width + 100, 50);
 
             }
         }
