@@ -1854,7 +1854,7 @@ namespace FMIT
                 Application.AddMessageFilter(this);
         }
         //TIFF PAGE MERGE 
-        private ImImage MergeCommand(ImImage test1, ImImage test2, ImImage test3)
+        private ImImage MergeCommand(ImImage scaleImage, ImImage titleBlockImage, ImImage effectiveDateImage)
         {
             // Lays the scale, title block and effective date crops side by side in that order on a
             // white canvas, reading them from the block fields. The canvas is as wide as all three
@@ -1862,13 +1862,13 @@ namespace FMIT
             // With a 600 by 400 scale, a 1500 by 300 title block and a 500 by 200 date, the canvas
             // is 2600 by 400, the title goes at (600, 50) and the date at (2100, 100). A part
             // taller than the scale gets a negative vertical offset.
-            ImImage dummy;
-            ImImage dummy1;
-            ImImage dummy2;
-            int image_total_width=_scale.Image.Width + _titleBlock.Image.Width + _effectivedate.Image.Width;
-            int image_total_height = _scale.Image.Height;
+            ImImage withScale;
+            ImImage withTitle;
+            ImImage merged;
+            int totalWidth=_scale.Image.Width + _titleBlock.Image.Width + _effectivedate.Image.Width;
+            int totalHeight = _scale.Image.Height;
             // The canvas takes the scale image's pixel format.
-            ImImage finalmerge = new ImImage(image_total_width, image_total_height, _scale.Image.PixelFormat, System.Drawing.Color.White);
+            ImImage canvas = new ImImage(totalWidth, totalHeight, _scale.Image.PixelFormat, System.Drawing.Color.White);
             MergeCommand merge = new MergeCommand();
 
             #region Merge Scale
@@ -1878,7 +1878,7 @@ namespace FMIT
                 merge.MergeOperation = MergeOperations.Replace;
                 merge.xOffset = 0;
                 merge.yOffset = 0;
-                dummy = merge.Process(finalmerge);
+                withScale = merge.Process(canvas);
 
             #endregion Merge Scale
             #region MergeTitle
@@ -1886,24 +1886,24 @@ namespace FMIT
                  merge.OverlayImage=_titleBlock.Image;
                  merge.xOffset=_scale.Image.Width;
                  merge.yOffset=(_scale.Image.Height-_titleBlock.Image.Height)/2;
-                 dummy1=merge.Process(dummy);
+                 withTitle=merge.Process(withScale);
             #endregion Merge title
             #region MergeEffectiveDate
 
                 merge.OverlayImage = _effectivedate.Image;
                 merge.xOffset = _titleBlock.Image.Width+_scale.Image.Width;
                 merge.yOffset = (_scale.Image.Height-_effectivedate.Image.Height)/2 ;
-                dummy2=merge.Process(dummy1);
+                merged=merge.Process(withTitle);
 
                 #endregion Merge EffectiveDate
 
             // Only the last merge is handed back; the canvas and the two steps before it are freed.
-            finalmerge.Dispose();
-            dummy.Dispose();
-            dummy1.Dispose();
+            canvas.Dispose();
+            withScale.Dispose();
+            withTitle.Dispose();
             
 
-            return dummy2;
+            return merged;
            
 
         }
