@@ -355,13 +355,13 @@ namespace FMIT
                 // The north arrow offset is the title block height in inches converted to pixels,
                 // plus 375. It therefore depends on the title block dimensions already in place:
                 // with a 2-inch title block at 300 dpi it is 975.
-                _northArrow.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)((int)(_titleBlock.Dimensions.Height * _vres + 375)), _currentColorDepth);
+                _northArrow.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)(_titleBlock.Dimensions.Height * _vres + 375), _currentColorDepth);
                 // Scale and effective date get default positions only on pages after the first,
                 // matching where they are drawn and printed.
                 if (currentPage > 0)
                 {
-                    _scale.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)((int)(_titleBlock.Dimensions.Height * _vres + 375)), _currentColorDepth);
-                    _effectivedate.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)((int)(_titleBlock.Dimensions.Height * _vres + 375)), _currentColorDepth);
+                    _scale.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)(_titleBlock.Dimensions.Height * _vres + 375), _currentColorDepth);
+                    _effectivedate.ComputeDefaultBounds(viewer1.Images[0].Width, viewer1.Images[0].Height, (int)(_titleBlock.Dimensions.Height * _vres + 375), _currentColorDepth);
                 }
                 Invalidate(_firmetteArea);
                 Invalidate(_titleBlock);
@@ -551,14 +551,10 @@ namespace FMIT
 
                 this.Invoke(new AssignImageDelegate(viewer1.Images.Add), image);
 
-                AssignImageDelegate _assignImage = new AssignImageDelegate(AssignImageToView);
-
-
-
                 // Invoke waits until AssignImageToView has finished on the UI thread.
                 if (viewer1.Images.Count != 0)
                 {
-                    this.Invoke(_assignImage, viewer1.Images[0]);
+                    this.Invoke(new AssignImageDelegate(AssignImageToView), viewer1.Images[0]);
                 }
             }
 
@@ -566,8 +562,7 @@ namespace FMIT
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                CursorDelegate cursorDelegate = new CursorDelegate(this.OnCursorNormal);
-                this.Invoke(cursorDelegate);
+                this.Invoke(new CursorDelegate(this.OnCursorNormal));
 
             }
 
@@ -594,26 +589,20 @@ namespace FMIT
 
                 ImImage image = images[CurrentPage];
 
-                tiff_pages = 0;
                 tiff_pages = images.Count;
 
                 viewer1.Images.Add(image);
 
-                AssignImageDelegate _assignImage = new AssignImageDelegate(AssignImageToView);
-
-
-
                 if (viewer1.Images.Count != 0)
                 {
-                    this.Invoke(_assignImage, viewer1.Images[0]);
+                    this.Invoke(new AssignImageDelegate(AssignImageToView), viewer1.Images[0]);
                 }
             }
 
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                CursorDelegate cursorDelegate = new CursorDelegate(this.OnCursorNormal);
-                this.Invoke(cursorDelegate);
+                this.Invoke(new CursorDelegate(this.OnCursorNormal));
 
             }
         }
@@ -657,7 +646,7 @@ namespace FMIT
             UpdateAllImageBlockDefaultBounds();
 
             //ADJUSTING IMAGE DIMENSION IN INCHES
-            _dimensionInInches = new SizeF(_width / (float)_hres, _height / (float)_vres);
+            _dimensionInInches = new SizeF(_width / _hres, _height / _vres);
             #endregion
 
             OnImageFinished(null);
@@ -695,7 +684,7 @@ namespace FMIT
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 ToggleSelectionState(false);
-                CurrentFile = openFileDialog1.FileName.ToString();
+                CurrentFile = openFileDialog1.FileName;
                 try
                 {
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
@@ -788,37 +777,36 @@ namespace FMIT
         /// </summary>
         public Size GetCurrentPaperDimensionsInPixels()
         {
-            float inchesH = (float)11;
-            float inchesV = (float)8.5;
+            float inchesH = 11;
+            float inchesV = 8.5F;
             switch (_currentPaperSize)
             {
                 case PaperSize.EightAndAHalfByEleven:
                     {
 
-                        inchesH = (float)11;
-                        inchesV = (float)8.5;
+                        inchesH = 11;
+                        inchesV = 8.5F;
 
                     } break;
                 case PaperSize.EightAndAHalfByFourteen:
                     {
 
-                        inchesH = (float)14;
-                        inchesV = (float)8.5;
+                        inchesH = 14;
+                        inchesV = 8.5F;
 
                     } break;
                 case PaperSize.ElevenBySeventeen:
                     {
 
-                        inchesH = (float)17;
-                        inchesV = (float)11;
+                        inchesH = 17;
+                        inchesV = 11;
                     } break;
             }
 
             inchesV = inchesV * _vres;
             inchesH = inchesH * _hres;
 
-            Size dimInPx = new Size((int)inchesH, (int)inchesV);
-            return dimInPx;
+            return new Size((int)inchesH, (int)inchesV);
         }
 
 
@@ -1217,7 +1205,7 @@ namespace FMIT
         {
             // Refuses a step that would go below _lowestZoomFactor: with a floor of 0.8, a zoom of
             // 1.0 would become 0.667, so it stays at 1.0.
-            if ((viewer1.ZoomLevel / (1.5 * (double)numberOfTimes)) < _lowestZoomFactor)
+            if ((viewer1.ZoomLevel / (1.5 * numberOfTimes)) < _lowestZoomFactor)
             {
                 return;
             }
@@ -1230,7 +1218,7 @@ namespace FMIT
         /// </summary>
         private void OnZoomIn(float numberOfTimes)
         {
-            this.viewer1.ZoomLevel = (this.viewer1.ZoomLevel * (float)1.5 * numberOfTimes);
+            this.viewer1.ZoomLevel = (this.viewer1.ZoomLevel * 1.5F * numberOfTimes);
         }
 
         /// <summary>
@@ -1238,7 +1226,7 @@ namespace FMIT
         /// </summary>
         private void OnZoomOut(float numberOfTimes)
         {
-            this.viewer1.ZoomLevel = (this.viewer1.ZoomLevel / ((float)1.5 * numberOfTimes));
+            this.viewer1.ZoomLevel = (this.viewer1.ZoomLevel / (1.5F * numberOfTimes));
         }
 
         /// <summary>
@@ -1252,14 +1240,13 @@ namespace FMIT
             // Refuses a step once the resulting zoom level would pass the image width in pixels,
             // so for a 5000-pixel-wide image the zoom stops before passing 5000. While CurrentFile
             // is null this limit is not checked.
-            if (CurrentFile != null && (viewer1.ZoomLevel * (float)1.5 * numberOfTimes) > viewer1.Images[0].Width) { return; }
+            if (CurrentFile != null && (viewer1.ZoomLevel * 1.5F * numberOfTimes) > viewer1.Images[0].Width) { return; }
 
             OnZoomIn(numberOfTimes);
         }
         private int ToImageView(int val)
         {
-            int retval = (int)(val * ((float)viewer1.ZoomLevel / 100));
-            return retval;
+            return (int)(val * (viewer1.ZoomLevel / 100));
         }
         #endregion
 
@@ -1603,8 +1590,7 @@ namespace FMIT
 
             }
 
-            // Compares the state by its enum name.
-            if (_toolState.ToString() == "FirmetteAreaMoving")
+            if (_toolState == ToolState.FirmetteAreaMoving)
             {
                 imageBlock.UpdateDimensions(_currentPaperSize);
             }
@@ -1786,8 +1772,7 @@ namespace FMIT
             }
             Program.MyForms.Form1IsUp = true;
             Program.MyForms.splashIsUp = true;
-            Form _Site = new splash();
-            _Site.Show();
+            new splash().Show();
         }
 
         /// <summary>
@@ -1803,8 +1788,7 @@ namespace FMIT
 
         private void walkthroughToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form _Open = new walkthrough();
-            _Open.Show();
+            new walkthrough().Show();
         }
 
         /// <summary>
@@ -2513,8 +2497,8 @@ namespace FMIT
         /// </summary>
         private Point MapPoint(int x, int y)
         {
-            int X = (int)((x + viewer1.ScrollableOrigin.X) * (float)(1F / (viewer1.ZoomLevel / 100F)));
-            int Y = (int)((y + viewer1.ScrollableOrigin.Y) * (float)(1F / (viewer1.ZoomLevel / 100F)));
+            int X = (int)((x + viewer1.ScrollableOrigin.X) * (1F / (viewer1.ZoomLevel / 100F)));
+            int Y = (int)((y + viewer1.ScrollableOrigin.Y) * (1F / (viewer1.ZoomLevel / 100F)));
             return new Point(X, Y);
 
         }
@@ -2709,30 +2693,26 @@ namespace FMIT
         {
             Rectangle retval = new Rectangle();
             retval.X = UnMapPoint(new Point(r.X, r.Y)).X;
-            retval.Y = UnMapPoint(new Point(r.X, r.Y)).Y; ;
+            retval.Y = UnMapPoint(new Point(r.X, r.Y)).Y;
             retval.Width = UnMapSize(r.Width);
-            retval.Height = UnMapSize(r.Height); ;
+            retval.Height = UnMapSize(r.Height);
             return retval;
 
         }
 
         private Rectangle ToImageView(ImageBlock block, float resX, float resY)
         {
-            Rectangle r = block.Bounds;
-            Rectangle rr = ToImageView(r, resX, resY);
-            return rr;
+            return ToImageView(block.Bounds, resX, resY);
 
         }
         private Rectangle GetImageBlockSelectionBounds(Rectangle bounds)
         {
-            Rectangle r = ToImageView(bounds, _hScreenRes, _vScreenRes);
-            return r;
+            return ToImageView(bounds, _hScreenRes, _vScreenRes);
         }
         private Rectangle GetImageBlockSelectionBounds(ImageBlock area)
         {
 
-            Rectangle r = ToImageView(area, _hScreenRes, _vScreenRes);
-            return r;
+            return ToImageView(area, _hScreenRes, _vScreenRes);
         }
         /// <summary>
         /// Invalidates a block's screen rectangle grown by 10 pixels on every side. This covers the
