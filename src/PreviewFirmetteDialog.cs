@@ -174,12 +174,6 @@ namespace FMIT
 
                 
 
-                // These placeholders are passed to OnCreatePDF, which reads the three viewers
-                // itself instead of these arguments.
-                Image combinedImage = null;
-                int combinedWidth = 0;
-                int combinedHeight = 0;
-
                 
                 // BeginInvoke on the delegate runs OnCreatePDF on a thread-pool thread, so the
                 // dialog stays responsive while the PDF is written.
@@ -187,8 +181,9 @@ namespace FMIT
                 Cursor = Cursors.WaitCursor;
 
                 // The file path goes in twice: once as the target file, and once as AsyncState,
-                // which OnFinishedPDF puts in its message.
-                createPDFDelegate.BeginInvoke(filePath, combinedImage, combinedWidth, combinedHeight, OnFinishedPDF, filePath);
+                // which OnFinishedPDF puts in its message. The image and its sizes go in as null
+                // and 0, since OnCreatePDF reads the three viewers itself.
+                createPDFDelegate.BeginInvoke(filePath, null, 0, 0, OnFinishedPDF, filePath);
             }
                 
         }
@@ -200,8 +195,7 @@ namespace FMIT
             // re-invokes itself on the UI thread with the same result before touching the form.
             if (this.InvokeRequired)
             {
-                ShowMessageDelegate finishedDelegate = new ShowMessageDelegate(OnFinishedPDF);
-                this.Invoke(finishedDelegate, result);
+                this.Invoke(new ShowMessageDelegate(OnFinishedPDF), result);
             }
             else
             {
@@ -247,21 +241,21 @@ namespace FMIT
                 Bitmap firmetteImageBitmap = this.FirmetteView.Images[0].GetBitmapImage();
                 // Each viewer must hold at least one image. Images[0] on an empty viewer throws,
                 // and the catch below turns that into a message box.
-                int fPdfWidth = (int)((float)firmetteImageBitmap.Width * scale);
-                int fPdfHeight = (int)((float)firmetteImageBitmap.Height * scale);
+                int fPdfWidth = (int)(firmetteImageBitmap.Width * scale);
+                int fPdfHeight = (int)(firmetteImageBitmap.Height * scale);
 
                 Bitmap northArrowImageBitmap = this.NorthArrowView.Images[0].GetBitmapImage();
-                int nPdfWidth = (int)((float)northArrowImageBitmap.Width * scale);
-                int nPdfHeight = (int)((float)northArrowImageBitmap.Height * scale);
+                int nPdfWidth = (int)(northArrowImageBitmap.Width * scale);
+                int nPdfHeight = (int)(northArrowImageBitmap.Height * scale);
 
                 Bitmap titleImageBitmap = this.TitleBlockView.Images[0].GetBitmapImage();
-                int tPdfWidth = (int)((float)titleImageBitmap.Width * scale);
-                int tPdfHeight = (int)((float)titleImageBitmap.Height * scale);
+                int tPdfWidth = (int)(titleImageBitmap.Width * scale);
+                int tPdfHeight = (int)(titleImageBitmap.Height * scale);
                
                 // calculate the drawing space that the north arrow will fit into and where it will go.
                 int drawingSpaceHeight = (int)(fPdfHeight - (nPdfHeight + (_vres * 0.5 * scale)));
                 // Width over height, so scaling to a new height keeps the block's proportions.
-                float titleRatio = (float)tPdfWidth / (float)tPdfHeight;
+                float titleRatio = (float)tPdfWidth / tPdfHeight;
                 // A north-arrow-wide, 36-point-tall white bitmap rendered with the blurb. It must
                 // be filled before drawing so the text sits on white rather than on the new
                 // bitmap's empty pixels.
@@ -283,7 +277,7 @@ namespace FMIT
                 
 
                 // calculate the scaled titleblock width
-                int titleBlockDrawWidth = (int)((float)drawingSpaceHeight * titleRatio);
+                int titleBlockDrawWidth = (int)(drawingSpaceHeight * titleRatio);
 
                 // titleBlockOwnSize keeps the title block's own size in points, while
                 // titleBlockFitted fits it to drawingSpaceHeight at the same ratio. For a 1000 by
@@ -307,7 +301,7 @@ namespace FMIT
                 if (_currentPaperSize == PaperSize.ElevenBySeventeen)
                 {
                    
-                    columnWidth = (int)nPdfWidth;
+                    columnWidth = nPdfWidth;
                       
                     // Every frame and image in the column starts 36 points up, leaving the lowest
                     // half inch for the five blurb lines added at the end.
@@ -380,7 +374,7 @@ namespace FMIT
             {
                 // Reports the failure on the worker thread; OnFinishedPDF still runs afterwards
                 // through the async callback, and with _pdfCreated unset it reports nothing more.
-                MessageBox.Show(e.Message.ToString());
+                MessageBox.Show(e.Message);
             }
         }
 
@@ -442,20 +436,14 @@ namespace FMIT
 
             // Printer graphics default to hundredths of an inch, which is why every inch value
             // from _sizeMap is multiplied by 100 below.
-            int paperWidth = e.PageSettings.PaperSize.Width;
-            int paperHeight = e.PageSettings.PaperSize.Height;
 
             // The Firmette Area Rectangle  
             Rectangle firmetteAreaRectangle
                 = new Rectangle(
-                    (int)MARGIN_VALUE_LEFT,
-                    (int)MARGIN_VALUE_TOP,
+                    MARGIN_VALUE_LEFT,
+                    MARGIN_VALUE_TOP,
                     (int)(_sizeMap["firmettearea"].Width * 100),
                     (int)(_sizeMap["firmettearea"].Height * 100));
-
-            // The Title Block Area Rectangle
-            float titleBlockWidth = _sizeMap["titleblock"].Width;
-            float titleBlockRatio = (float)_sizeMap["titleblock"].Width / (float)_sizeMap["titleblock"].Height;
 
             // The full drawing space for the north arrow and the titleblock.
             int drawingSpaceHeight
@@ -473,7 +461,7 @@ namespace FMIT
             // then ends at 765, level with the map's bottom edge.
             Rectangle northArrowArea
                 = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
-                    (int)MARGIN_VALUE_TOP,
+                    MARGIN_VALUE_TOP,
                     (int)(_sizeMap["northarrow"].Width * 100),
                     (int)(_sizeMap["northarrow"].Height * 100));
             // 
@@ -541,7 +529,7 @@ namespace FMIT
                 // units. For a 7.5-inch map that is 750 - 450 - 50 = 250.
                 Rectangle multiPageNorthArrowArea
                     = new Rectangle((int)((_sizeMap["firmettearea"].Width * 100) + MARGIN_VALUE_LEFT),
-                        (int)MARGIN_VALUE_TOP,
+                        MARGIN_VALUE_TOP,
                         nWidth,
                         ((int)(_sizeMap["firmettearea"].Height * 100) - nHeight - 50));
 
