@@ -1265,7 +1265,7 @@ namespace FMIT
         private void AssignCursor(string cursorName)
         {
             System.Windows.Forms.Cursor previous = _loadedCursor;
-            using (Stream stream = Assembly.GetAssembly(typeof(Form1)).GetManifestResourceStream("F_MIT.NewFolder1." + cursorName))
+            using (Stream stream = Assembly.GetAssembly(typeof(Form1)).GetManifestResourceStream("F_MIT.Resources." + cursorName))
             {
                 _loadedCursor = new System.Windows.Forms.Cursor(stream);
             }
