@@ -620,7 +620,7 @@ namespace FMIT
         /// </summary>
         private void AssignImageToView(ImImage myImage)
         {
-            ShowFulllView();
+            ShowFullView();
 
             _lowestZoomFactor = viewer1.ZoomLevel / 10;
 
@@ -747,7 +747,7 @@ namespace FMIT
 
         }
 
-        public void Rectangle_OnMouseDown(object sender, MouseEventArgs e)
+        public void Form1_MouseDown(object sender, MouseEventArgs e)
         {
 
         }
@@ -1452,7 +1452,7 @@ namespace FMIT
 
         private void fullViewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ShowFulllView();
+            ShowFullView();
         }
 
         /// <summary>
@@ -1461,7 +1461,7 @@ namespace FMIT
         /// arming a tool. Otherwise the map area is armed when block selection is allowed: on a
         /// single-page file, or on a page after the first.
         /// </summary>
-        private void ShowFulllView()
+        private void ShowFullView()
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             try
@@ -1493,7 +1493,7 @@ namespace FMIT
 
         private void tsbShowFullView_Click(object sender, EventArgs e)
         {
-            ShowFulllView();
+            ShowFullView();
         }
 
 
@@ -2431,7 +2431,7 @@ namespace FMIT
             this.Text = "F-MIT - Flood Map Image Tool";
             this.Load += new System.EventHandler(this.Form1_Load);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.Form1_Paint);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Rectangle_OnMouseDown);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
             this.Resize += new System.EventHandler(this.Form1_Resize);
             this.menuStrip1.ResumeLayout(false);
