@@ -11,7 +11,7 @@ namespace FMIT.Tests
     using Xunit;
 
     /// <summary>
-    /// The block size tables and default places (GAPS.md section 4) and the page loader.
+    /// The block size tables and default places and the page loader.
     /// </summary>
     public class RuleTests
     {
