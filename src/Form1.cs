@@ -167,7 +167,7 @@ namespace FMIT
         private float _vScreenRes = 96f;
 
         /// <summary>
-        /// All five blocks in the order InitializeFirmetteSize adds them; the bulk resolution and
+        /// All five blocks in the order InitializeImageBlocks adds them; the bulk resolution and
         /// dimension updates iterate this list.
         /// </summary>
         private List<ImageBlock> _imageBlocks = new List<ImageBlock>();
@@ -232,8 +232,8 @@ namespace FMIT
         #endregion
 		private bool _imageLoaded = false;
 
-        int H;
-        int W;
+        int screenHeight;
+        int screenWidth;
         /// <summary>
         /// Image height and width in pixels, read in AssignImageToView. _width is also compared
         /// with 13000 when the colour depth is chosen.
@@ -268,7 +268,7 @@ namespace FMIT
             CreateViewer();
             InitializeComponent();
 
-            InitializeFirmetteSize();
+            InitializeImageBlocks();
             InitializeStatus();
             //EVENT HANDLER TO HANDLE MOUSE SCROLLING
 
@@ -308,7 +308,7 @@ namespace FMIT
         /// colour depth, then takes the clip size from the map area. No image is loaded yet, so the
         /// clip size stays 0 by 0 at this point.
         /// </summary>
-        private void InitializeFirmetteSize()
+        private void InitializeImageBlocks()
         {
             _imageBlocks.Add(_firmetteArea);
             _imageBlocks.Add(_titleBlock);
@@ -736,12 +736,12 @@ namespace FMIT
         private void Form1_Load(object sender, System.EventArgs e)
         {
             _toolState = ToolState.Idle;
-            H = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
-            W = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
+            screenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
+            screenWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;
 		
-			formwidth = W - 100;
+			formwidth = screenWidth - 100;
 			
-			formheight = H - 100;
+			formheight = screenHeight - 100;
 			
 			this.ClientSize = new System.Drawing.Size(formwidth,formheight);
 
